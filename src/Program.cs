@@ -30,7 +30,7 @@ namespace WebSocketServerforCPU
         private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();//实例化
         private static string GetDatetime()
         {
-            return "[" + DateTime.Now.ToString() + "] ";
+            return "[" + System.DateTime.Now.ToString() + "] ";
         }
 
         public static async Task Main(string[] args)
@@ -64,6 +64,7 @@ namespace WebSocketServerforCPU
 
             var str_cardReadertype = ini.Read(section, "CardMachineType");
             g_cardReadertype = string.IsNullOrEmpty(str_cardReadertype) ? 0 : int.Parse(str_cardReadertype);
+            PublicFun.g_cardReader = g_cardReadertype;
 
             g_COM = ini.Read(section, "COM");
             if (string.IsNullOrEmpty(g_COM))

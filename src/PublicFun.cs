@@ -13,7 +13,6 @@ namespace WebSocketServerforCPU
     {
         public static string[] User_ReturnParalist;
         public static string G_outstr_jsBackbasic;
-        public static Nodedetail[] Card08_User_Ps_Area;
         public static Nodedetail[] Card08_User_Rt_Area;
         public static Nodedetail[] Card14_Sigread_Rt_Area;
 
@@ -163,7 +162,7 @@ namespace WebSocketServerforCPU
                                         {
                                             if(nodedefaultvalue.Contains("date_time"))
                                             {
-                                                string currentTimes = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");  
+                                                string currentTimes = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");  
                                                 PublicFun.date_bcd1(fileAlldata, ref n, currentTimes, fileSize);
                                             } else
                                             {
@@ -179,7 +178,7 @@ namespace WebSocketServerforCPU
                                     {
                                         if (format == "MMHHDDMMYYYY" && nodedefaultvalue.Contains("date_time") )
                                         {
-                                            string currentTimes = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                            string currentTimes = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                             PublicFun.date_bcd1(fileAlldata, ref n, currentTimes, fileSize);
                                         }
                                         else
@@ -207,7 +206,7 @@ namespace WebSocketServerforCPU
                                         {
                                             if (nodedefaultvalue.Contains("date_time"))
                                             {
-                                                string currentTimes = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                                string currentTimes = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                                 PublicFun.date_bcd7(fileAlldata, ref n, currentTimes, fileSize);
                                             }
                                             else
@@ -221,7 +220,7 @@ namespace WebSocketServerforCPU
                                     {
                                         if (nodedefaultvalue.Contains("date_time"))
                                         {
-                                            string currentTimes = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                                            string currentTimes = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                             PublicFun.date_bcd7(fileAlldata, ref n, currentTimes, fileSize);
                                         }
                                         else

@@ -192,12 +192,12 @@ namespace WebSocketServerforCPU
                     string dateFormat = "yyyy-MM-dd HH:mm:ss";
 
                     // 使用TryParseExact尝试解析
-                    DateTime parsedDateTimeTmp;
-                    bool isValid = DateTime.TryParseExact(m_timeB, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDateTimeTmp);
+                    System.DateTime parsedDateTimeTmp;
+                    bool isValid = System.DateTime.TryParseExact(m_timeB, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDateTimeTmp);
 
                     if (!isValid)
                     {
-                        parsedDateTimeTmp = DateTime.ParseExact(m_timeB, dateFormat, CultureInfo.InvariantCulture);
+                        parsedDateTimeTmp = System.DateTime.ParseExact(m_timeB, dateFormat, CultureInfo.InvariantCulture);
                         m_timeB =  parsedDateTimeTmp.ToString(dateFormat);
                     }
 
