@@ -72,6 +72,8 @@ namespace WebSocketServerforCPU
                 g_COM = "COM1";
             }
 
+            CardStructs.LoadCardLayout(AppDomain.CurrentDomain.BaseDirectory + "CardLayout.csv");
+
             HttpListener listener = new HttpListener();
             try
             {
