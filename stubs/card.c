@@ -54,6 +54,17 @@ int card_atr(unsigned char *atr)
     return sizeof a;
 }
 
+int card_uid(unsigned char *uid)
+{
+    unsigned char atr[32];
+    int n;
+    if (!card_present())
+        return -1;
+    n = card_atr(atr);
+    memcpy(uid, atr + n - 4, 4);
+    return 4;
+}
+
 static unsigned int sw(unsigned char *resp, unsigned int n, unsigned char sw1, unsigned char sw2)
 {
     resp[n] = sw1;

@@ -16,13 +16,9 @@ short dc_beep(int icdev, unsigned short msec) { (void)icdev; (void)msec; return 
 
 short dc_card_n(int icdev, unsigned char mode, unsigned int *snrlen, unsigned char *snr)
 {
-    unsigned char atr[32];
-    int n;
     (void)icdev; (void)mode;
-    if (!card_present())
+    if (card_uid(snr) < 0)
         return 1;
-    n = card_atr(atr);
-    memcpy(snr, atr + n - 4, 4);
     *snrlen = 4;
     return 0;
 }

@@ -22,12 +22,8 @@ int EnumHDevice(int *devlist, unsigned char *devinfo, const char *path)
 
 static short uid(int *rlen, unsigned char *data)
 {
-    unsigned char atr[32];
-    int n;
-    if (!card_present())
+    if (card_uid(data) < 0)
         return 1;
-    n = card_atr(atr);
-    memcpy(data, atr + n - 4, 4);
     *rlen = 4;
     return 0;
 }
