@@ -73,7 +73,6 @@ namespace WebSocketServerforCPU.Tests
                 {
                     if (Output.Exists(l => l.Contains(text))) return true;
                 }
-                if (p.HasExited && i > 0) Thread.Sleep(200);
                 Thread.Sleep(100);
             }
             return false;
