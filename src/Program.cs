@@ -26,6 +26,7 @@ namespace WebSocketServerforCPU
         public static string g_ip= "127.0.0.1";
         public static int g_cardReadertype= 0;
         public static string g_COM = "COM1";
+        static readonly object g_cardLock = new object();
 
         private static readonly Logger Logger = NLog.LogManager.GetCurrentClassLogger();//实例化
         private static string GetDatetime()
@@ -94,12 +95,22 @@ namespace WebSocketServerforCPU
                 var context = await listener.GetContextAsync();
                 if (context.Request.IsWebSocketRequest)
                 {
-                    var wsContext =await context.AcceptWebSocketAsync(null);
+                    HttpListenerWebSocketContext wsContext;
+                    try
+                    {
+                        wsContext = await context.AcceptWebSocketAsync(null);
+                    }
+                    catch (Exception)
+                    {
+                        context.Response.StatusCode = 400;
+                        context.Response.Close();
+                        continue;
+                    }
                     var webSocket = wsContext.WebSocket;
                     Console.WriteLine("Client connected");
                     Logger.Info(GetDatetime() + ":Client connected");
 
-                    await HandleWebSocketConnection(webSocket);
+                    _ = HandleWebSocketConnection(webSocket);
                 }
                 else
                 {
@@ -152,7 +163,8 @@ namespace WebSocketServerforCPU
                             {
                                 case 1: //read card
                                     byte[] out_bytes = new byte[102400];
-                                    int rt = RWCFunc.readCard(out out_bytes);
+                                    int rt;
+                                    lock (g_cardLock) rt = RWCFunc.readCard(out out_bytes);
                                     str_OP = "E";
                                     if (rt < 0)
                                     {
@@ -218,7 +230,8 @@ namespace WebSocketServerforCPU
                                     break;
 
                                 case 2: //recycle card
-                                    int rett = RWCFunc.recycleCard(null);
+                                    int rett;
+                                    lock (g_cardLock) rett = RWCFunc.recycleCard(null);
                                     StringWriter rsw = new StringWriter();
                                     JsonWriter rjw = new JsonTextWriter(rsw);
                                     rjw.WriteStartObject();
@@ -252,7 +265,8 @@ namespace WebSocketServerforCPU
                                 case 8:
                                     byte[] out_wbts = new byte[2048];
                                     str_OP = "E";
-                                    int rtt = RWCFunc.writeCard(Encoding.Default.GetBytes(jsonString), out out_wbts);
+                                    int rtt;
+                                    lock (g_cardLock) rtt = RWCFunc.writeCard(Encoding.Default.GetBytes(jsonString), out out_wbts);
                                     if (rtt == 0)
                                     {
                                         str_OP = "S";
