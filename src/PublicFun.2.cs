@@ -733,7 +733,7 @@ namespace WebSocketServerforCPU
         public static int moneyConvert(byte[] x, ref int offset, double money)
         {
             uint cent = 1000 * 1000 * 1000;
-            double f = money * 1000 * 1000;
+            double f = Math.Round(money * 1000 * 1000);
             uint high = (uint)(f / cent);
             uint low = (uint)(f % cent);
 
@@ -801,7 +801,7 @@ namespace WebSocketServerforCPU
         public static int qtyConvert(byte[] x, ref int offset, double qty)
         {
             uint cent = 10000;
-            double f = qty * cent;
+            double f = Math.Round(qty * cent);
             uint high = (uint)(f / cent);
             uint low = (uint)(f % cent);
 

@@ -565,11 +565,11 @@ namespace WebSocketServerforCPU
                                         {
                                             if (nodedeals.ndScale == "-1")
                                             {
-                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)(Double.Parse(nodedeals.ndValue) * 10));
+                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)Math.Round(Double.Parse(nodedeals.ndValue) * 10));
                                             }
                                             else if (nodedeals.ndScale == "-2")
                                             {
-                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)(Double.Parse(nodedeals.ndValue) * 100));
+                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)Math.Round(Double.Parse(nodedeals.ndValue) * 100));
                                             }
                                             else
                                             {
@@ -592,11 +592,11 @@ namespace WebSocketServerforCPU
                                         {
                                             if (nodedeals.ndScale == "-1")
                                             {
-                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)(Double.Parse(nodedefaultvalue) * 10));
+                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)Math.Round(Double.Parse(nodedefaultvalue) * 10));
                                             }
                                             else if (nodedeals.ndScale == "-2")
                                             {
-                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)(Double.Parse(nodedefaultvalue) * 100));
+                                                PublicFun.ushort_byte(fileAlldata, ref n, (UInt16)Math.Round(Double.Parse(nodedefaultvalue) * 100));
                                             }
                                             else
                                             {
@@ -621,15 +621,15 @@ namespace WebSocketServerforCPU
                                         {
                                             if (nodedeals.ndScale == "-1")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedeals.ndValue) * 10));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedeals.ndValue) * 10));
                                             }
                                             else if (nodedeals.ndScale == "-3")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedeals.ndValue) * 1000));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedeals.ndValue) * 1000));
                                             }
                                             else if (nodedeals.ndScale == "-6")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedeals.ndValue) * 1000000));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedeals.ndValue) * 1000000));
                                             }
                                             else
                                             {
@@ -652,15 +652,15 @@ namespace WebSocketServerforCPU
                                         {
                                             if (nodedeals.ndScale == "-1")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedefaultvalue) * 10));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedefaultvalue) * 10));
                                             }
                                             else if (nodedeals.ndScale == "-3")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedefaultvalue) * 1000));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedefaultvalue) * 1000));
                                             }
                                             else if (nodedeals.ndScale == "-6")
                                             {
-                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)(Double.Parse(nodedefaultvalue) * 1000000));
+                                                PublicFun.uint_byte(fileAlldata, ref n, (UInt32)Math.Round(Double.Parse(nodedefaultvalue) * 1000000));
                                             }
                                             else
                                             {

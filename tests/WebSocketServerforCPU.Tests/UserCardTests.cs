@@ -60,6 +60,20 @@ namespace WebSocketServerforCPU.Tests
         }
 
         [Fact]
+        public void Amounts_prices_and_quantities_with_decimals_are_written_to_the_last_unit()
+        {
+            server.BlankCard();
+            Assert.Contains("S(Write Card Success!)", server.Send(Cards.Write("3", ("1003", "08"), ("1004", "000000000001"),
+                ("1016", "10"), ("1017", "12345678"), ("1027", "1234"), ("1028", "000000123456"), ("1043", "1"),
+                ("1046", "1"), ("1047", "2.01"), ("1200", "2.01"), ("1206", "0.57"))));
+
+            var parts = Cards.Parts(server.Send(Cards.Read));
+            Assert.Equal("2.01", (string)parts[2]["1047"]);
+            Assert.Equal("2.01", (string)parts[3]["1200"]);
+            Assert.Equal("0.57", (string)parts[3]["1206"]);
+        }
+
+        [Fact]
         public void A_user_card_is_refused_before_insertion_and_for_another_meter_user_or_card()
         {
             server.BlankCard();

@@ -219,10 +219,10 @@ namespace WebSocketServerforCPU
                         {
                             for (int kj = 0; kj < price_done.Length; kj++)
                             {
-                                PublicFun.uint_byte(stffile0007, ref j, (uint)(double.Parse(price_tmp[kj]) * 1000));
-                                PublicFun.uint_byte(stffile0007, ref j, (uint)(double.Parse(price_done[kj]) * 10));
+                                PublicFun.uint_byte(stffile0007, ref j, (uint)Math.Round(double.Parse(price_tmp[kj]) * 1000));
+                                PublicFun.uint_byte(stffile0007, ref j, (uint)Math.Round(double.Parse(price_done[kj]) * 10));
                             }
-                            PublicFun.uint_byte(stffile0007, ref j, (uint)(double.Parse(price_tmp[price_tmp.Length - 1]) * 1000));
+                            PublicFun.uint_byte(stffile0007, ref j, (uint)Math.Round(double.Parse(price_tmp[price_tmp.Length - 1]) * 1000));
                         }
                     }
                     //偏移
