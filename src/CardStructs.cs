@@ -264,12 +264,15 @@ namespace WebSocketServerforCPU
                 jsonWriter.WritePropertyName("1102-" + (i + 1).ToString() + ":");
                 jsonWriter.WriteValue(str_01file_InitializationVecto);
             }
-            l_offset = 60 + (HistoryIndexPtr - 1) * 8;
-            fc = new byte[4];
-            Array.Copy(file07, l_offset, fc, 0, 4);
-            str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
-            jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            if (HistoryIndexPtr > 0)
+            {
+                l_offset = 60 + (HistoryIndexPtr - 1) * 8;
+                fc = new byte[4];
+                Array.Copy(file07, l_offset, fc, 0, 4);
+                str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
+                jsonWriter.WriteValue(str_01file_InitializationVecto);
+            }
           
             l_offset = 188;
             fc = new byte[8];
@@ -363,6 +366,9 @@ namespace WebSocketServerforCPU
 
 
                 }
+                //表回写的费率参数与 0007 的同名，放在 "000C:" 之下
+                jsonWriter.WritePropertyName("000C:");
+                jsonWriter.WriteStartObject();
                 fc = new byte[1];
                 str_01file_InitializationVecto = file0C[65].ToString("D2");
                 HistoryIndexPtr = FitHistoryCount(int.Parse(str_01file_InitializationVecto.ToString()), 72, file0C.Length);
@@ -387,12 +393,15 @@ namespace WebSocketServerforCPU
                     jsonWriter.WritePropertyName("1102-" + (i + 1).ToString() + ":");
                     jsonWriter.WriteValue(str_01file_InitializationVecto);
                 }
-                l_offset = 72 + (HistoryIndexPtr - 1) * 8;
-                fc = new byte[4];
-                Array.Copy(file0C, l_offset, fc, 0, 4);
-                str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
-                jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                if (HistoryIndexPtr > 0)
+                {
+                    l_offset = 72 + (HistoryIndexPtr - 1) * 8;
+                    fc = new byte[4];
+                    Array.Copy(file0C, l_offset, fc, 0, 4);
+                    str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                    jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
+                    jsonWriter.WriteValue(str_01file_InitializationVecto);
+                }
 
                 l_offset = 200;
                 fc = new byte[8];
@@ -406,6 +415,7 @@ namespace WebSocketServerforCPU
                 str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
                 jsonWriter.WritePropertyName("1306:");
                 jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteEndObject();
             }
 
             jsonWriter.WriteEndObject();

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace WebSocketServerforCPU.Tests
@@ -66,6 +68,25 @@ namespace WebSocketServerforCPU.Tests
         }
 
         [Fact]
+        public void The_STS_card_read_shows_no_price_without_a_count_and_keeps_the_meter_write_back_apart()
+        {
+            server.BlankCard();
+            WriteSts("112233445566", "00000012345678", Tokens(1), ("1271", "100"));
+            Assert.False(Cards.Parts(server.Send(Cards.Read))[1].ContainsKey("1101-0:"));
+
+            server.BlankCard();
+            WriteSts("112233445566", "00000012345678", Tokens(1), ("1087", "1"), ("1101", "2.01,4.02"), ("1102", "10"), ("1271", "100"));
+            server.MeterWrites("0008", 0, new byte[] { 1 }, 512);
+            server.MeterWrites("000C", 204, BitConverter.GetBytes(90000000), 2560);
+
+            var sts = Cards.Parts(server.Send(Cards.Read))[1];
+            Assert.Equal("2.01", (string)sts["1101-1:"]);
+            Assert.Equal("100", (string)sts["1271:"]);
+            Assert.Equal("90", (string)sts["000C:"]["1271:"]);
+            Assert.False(((JObject)sts["000C:"]).ContainsKey("1101-0:"));
+        }
+
+        [Fact]
         public void The_STS_card_write_refuses_another_card_id_meter_and_too_many_tokens()
         {
             server.BlankCard();
@@ -79,6 +100,10 @@ namespace WebSocketServerforCPU.Tests
             server.BlankCard();
             server.Send(Cards.Write("5", ("1003", "02"), ("1016", "10"), ("1017", "1"), ("1027", "1")));
             Assert.Equal("Write Card Failed! Card type is wrong", WriteSts("112233445566", "00000012345678", Tokens(1)));
+
+            server.BlankCard(big: true);
+            Assert.Equal("Write Card Failed! errcode is:-4", WriteSts("112233445566", "00000012345678", Tokens(1)));
+            Assert.False(File.Exists(Path.Combine(server.CardDir, "0001")));
         }
     }
 }

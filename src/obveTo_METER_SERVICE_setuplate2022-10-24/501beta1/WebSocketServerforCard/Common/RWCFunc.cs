@@ -117,6 +117,10 @@ namespace WebSocketServerforCPU
                 bool bNeedRead = true;
 
                 nRet = readSTScardfile(out stffile0001, out stffile0007, out stffile0008, out stffile000C);
+                if (nRet != 0)
+                {
+                    return nRet;
+                }
 
                 if (stffile0001[0] == 0 && stffile0001[1] == 0)
                 {
