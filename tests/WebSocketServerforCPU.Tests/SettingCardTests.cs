@@ -89,6 +89,7 @@ namespace WebSocketServerforCPU.Tests
             Assert.Equal("Write Card Failed! errcode is:1", WriteCard("02", ("1220", "1")));
 
             Assert.Equal(0x05, server.CardFile("0001")[3]);
+            Assert.Equal("Write Card Failed! errcode is:-139", WriteCard("26"));
         }
     }
 }

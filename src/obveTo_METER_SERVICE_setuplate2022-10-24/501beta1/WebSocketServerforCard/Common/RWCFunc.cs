@@ -660,6 +660,11 @@ namespace WebSocketServerforCPU
                     nRet = -139; //无此类卡
                     return nRet;
                 }
+                if (_nDnow == null)
+                {
+                    nRet = -139; //无此类卡结构
+                    return nRet;
+                }
 
                 //将接收的json字符串消息，传导类
                 nRet = 0;
@@ -1950,6 +1955,7 @@ namespace WebSocketServerforCPU
             {
                 card_capacity = 0x20;
             }
+            PublicFun.closeD8();
 
             return 0;
         }
