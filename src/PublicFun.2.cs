@@ -662,12 +662,12 @@ namespace WebSocketServerforCPU
             if (s== "000000000000")
             {
                 sdt = s.Substring(0, 4) + "-" + s.Substring(4, 2) + "-" + s.Substring(6, 2)
-                + " " + s.Substring(8, 2) + ":" + s.Substring(10, 2) + ":" + s.Substring(12, 2);
+                + " " + s.Substring(8, 2) + ":" + s.Substring(10, 2) + ":00";
             }
             else
             {
                 sdt = s.Substring(0, 4) + "-" + s.Substring(4, 2) + "-" + s.Substring(6, 2)
-                + " " + s.Substring(8, 2) + ":" + s.Substring(10, 2) + ":" + s.Substring(12, 2);
+                + " " + s.Substring(8, 2) + ":" + s.Substring(10, 2) + ":00";
             }
             return sdt;
         }
@@ -1317,7 +1317,7 @@ namespace WebSocketServerforCPU
                     if (outData[0] == 0x61 && outLen == 2)
                     {
                         PublicFun.g_readResCmd[4] = outData[1];
-                        r = hyrf32.hy_pro_commandlink(PublicFun.g_icdev, 0X05, PublicFun.g_readResCmd, ref outLen, outData, 4500);
+                        r = hyrf32.hy_pro_commandlink(0, 0X05, PublicFun.g_readResCmd, ref outLen, outData, 4500);
                     }
                     if (outLen >= 2)
                     {

@@ -266,10 +266,10 @@ namespace WebSocketServerforCPU
             new ModeWord_type("Meter alarm info definiton",4,0,1,"Magnetic Tamper","Not have","Have","0"),
             new ModeWord_type("Meter alarm info definiton",4,1,1,"Empty Pipe","Not have","Have","0"),
             new ModeWord_type("Meter alarm info definiton",4,2,1,"M-Day Without Water Consumption","Not have","Have","0"),
-            new ModeWord_type("Meter alarm info definiton",4,3,2,"Reverse Flow","Not have","Have","0"),
+            new ModeWord_type("Meter alarm info definiton",4,3,1,"Reverse Flow","Not have","Have","0"),
 
 
-            new ModeWord_type("Meter alarm info definiton",4,4,0,"Valve Leakage","Not have","Have","0"),
+            new ModeWord_type("Meter alarm info definiton",4,4,1,"Valve Leakage","Not have","Have","0"),
             new ModeWord_type("Meter alarm info definiton",4,5,1,"Valve Fault","Not have","Have","0"),
             new ModeWord_type("Meter alarm info definiton",4,6,1,"Remove Meter","Not have","Have","0"),
             new ModeWord_type("Meter alarm info definiton",4,7,1,"Open Cover","Not have","Have","0"),
