@@ -523,7 +523,7 @@ namespace WebSocketServerforCPU
                                             PublicFun.moneyConvert(fileAlldata, ref n, Double.Parse(pucrechargemoney));
                                         } else
                                         {                                       
-                                            return -145;
+                                            return errcode.errReissuecardData;
                                         }                                        
                                     }
                                     else
@@ -766,7 +766,7 @@ namespace WebSocketServerforCPU
             }
             catch
             {
-                return -9;   // data to list error
+                return errcode.errException;   // data to list error
             }
 
             return 0;
@@ -849,7 +849,7 @@ namespace WebSocketServerforCPU
 
             if (file_basic.Length < (55 + 55 + 8 + 64))
             {
-                return -140;
+                return errcode.errFilelength;
             }
 
             Nodedetail[] node_list = null;
@@ -955,7 +955,7 @@ namespace WebSocketServerforCPU
             catch
             {
 
-                return -9;
+                return errcode.errException;
             }
 
 
@@ -998,7 +998,7 @@ namespace WebSocketServerforCPU
 
                 if (file_rback.Length < 2)
                 {
-                    return -140;
+                    return errcode.errFilelength;
                 }
 
                 for (int i = 0; i < node_list.Length; i++)
@@ -1057,7 +1057,7 @@ namespace WebSocketServerforCPU
             catch
             {
 
-                return -9;
+                return errcode.errException;
             }
 
 
@@ -1076,7 +1076,7 @@ namespace WebSocketServerforCPU
 
             if (file_2.Length < (20 + 60 + 20))
             {
-                return -140;
+                return errcode.errFilelength;
             }
 
             Nodedetail[] node_list = null;
@@ -1153,7 +1153,7 @@ namespace WebSocketServerforCPU
             catch
             {
 
-                return -9;
+                return errcode.errException;
             }
 
 

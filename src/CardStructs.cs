@@ -137,7 +137,7 @@ namespace WebSocketServerforCPU
                 card_reserve = "";
                 if (file_7.Length < 2)
                 {
-                    return -140;
+                    return errcode.errFilelength;
                 }
                 for (int i = 0; i < cardboy.Length; i++)
                 {
@@ -171,7 +171,7 @@ namespace WebSocketServerforCPU
             }
             catch
             {
-                return -9;
+                return errcode.errException;
             }
 
             return retr;

@@ -171,13 +171,13 @@ namespace WebSocketServerforCPU
                                         str_OP = "S";
                                         str_OPresult = "Read card failed";
                                     }
-                                    else if ( rt==1)
+                                    else if ( rt==errcode.errNewCard)
                                     {
                                         //新卡，需写卡
                                         str_OP = "S";
                                         str_OPresult = "It's a new card";
                                     }
-                                    else if (rt == 2)
+                                    else if (rt == errcode.errNoInsertMeter)
                                     {
                                         str_OP = "S";
                                         str_OPresult = "Not insert into meter!";
@@ -279,16 +279,16 @@ namespace WebSocketServerforCPU
                                         string str_error = "";
                                         switch (rtt)
                                         {
-                                            case -149:
+                                            case errcode.err_STSCPU_Cardtype_wrong:
                                                 str_error = "Card type is wrong";
                                                 break;
-                                            case -150:
+                                            case errcode.err_STSCPU_CustomerNO_wrong:
                                                 str_error = "Customer number is wrong";
                                                 break;
-                                            case -151:
+                                            case errcode.err_Card_full:
                                                 str_error = "Card is full";
                                                 break;
-                                            case -152:
+                                            case errcode.err_token_toomuch:
                                                 str_error = "Token too much";
                                                 break;
                                             default:

@@ -18,18 +18,18 @@ namespace WebSocketServerforCPU
             try
             {
                 int nRet = PublicFun.initD8("usb", 'A', 115200);
-                if (nRet != 0) return -3;
+                if (nRet != 0) return errcode.errInitCardMachine;
 
                 byte[] pRecvData = new byte[1024];
                 UInt32 pRecvLen = 0;
 
                 nRet = PublicFun.sendCmdD8(PublicFun.g_selCmd3F03, 7, pRecvData, ref pRecvLen);
 
-                if (nRet != 0) return -4;
+                if (nRet != 0) return errcode.errSendCmd;
 
                 nRet = PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, pRecvData, ref pRecvLen);
 
-                if (nRet != 0) return -4;
+                if (nRet != 0) return errcode.errSendCmd;
 
                 int clearLen = 16384;
                 byte[] clearData = new byte[clearLen];
@@ -39,7 +39,7 @@ namespace WebSocketServerforCPU
 
                 if (PublicFun.writeMac(Diversifykey, PublicFun.g_selCmd0001, clearData, 200) != 0)
                 {
-                    return -6;
+                    return errcode.errWriteMac;
                 }
 
                 byte[] Diversifykey1 = new byte[16];
@@ -49,34 +49,34 @@ namespace WebSocketServerforCPU
                 {
                     if (PublicFun.writeMac(Diversifykey, PublicFun.g_selCmd0002, clearData, 100) != 0)
                     {
-                        return -6;
+                        return errcode.errWriteMac;
                     }
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0007, clearData, 800, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0008, clearData, 512, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0009, clearData, 256, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd000B, clearData, 2, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd000C, clearData, 2560, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd000D, clearData, 2560, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0010, clearData, 2560, Diversifykey1) != 0) return -7;
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0011, clearData, 4096, Diversifykey1) != 0) return -7;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0007, clearData, 800, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0008, clearData, 512, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0009, clearData, 256, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd000B, clearData, 2, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd000C, clearData, 2560, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd000D, clearData, 2560, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0010, clearData, 2560, Diversifykey1) != 0) return errcode.errWriteDack;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0011, clearData, 4096, Diversifykey1) != 0) return errcode.errWriteDack;
                 }
                 else
                 {
-                    if (PublicFun.writeDack(PublicFun.g_selCmd0002, clearData, 5120, Diversifykey1) != 0) return -7;
+                    if (PublicFun.writeDack(PublicFun.g_selCmd0002, clearData, 5120, Diversifykey1) != 0) return errcode.errWriteDack;
 
                     byte[] selCmd = new byte[7];
                     Array.Copy(PublicFun.g_selCmd0003, selCmd, 7);
                     for (int i = 0; i < 1; i++)
                     {
                         selCmd[6] = (byte)(3 + i);
-                        if (PublicFun.writeDack(selCmd, clearData, 15300, Diversifykey1) != 0) return -7;
+                        if (PublicFun.writeDack(selCmd, clearData, 15300, Diversifykey1) != 0) return errcode.errWriteDack;
                     }
                 }
             }
             catch (Exception e)
             {
                 PublicFun.g_errMsg = e.Message;
-                return -9;
+                return errcode.errException;
             }
             finally
             {
@@ -265,7 +265,7 @@ namespace WebSocketServerforCPU
 
                     if (r_length > 10)//寄存器共16位，前6位ID，后10位数量
                     {
-                        nRet = -152;
+                        nRet = errcode.err_token_toomuch;
                         return nRet;
                     }
 
@@ -311,7 +311,7 @@ namespace WebSocketServerforCPU
                     string strfmidTmp = js["1004"].Value<string>();//MW-X系列ID
                     if (!stype.Contains("FA"))
                     {
-                        nRet = -149;
+                        nRet = errcode.err_STSCPU_Cardtype_wrong;
                         return nRet;
                     }
                     if (!string.Equals(strfmid, strfmidTmp))
@@ -319,7 +319,7 @@ namespace WebSocketServerforCPU
 
                         if (!strfmid.Contains(strfmidTmp))
                         {
-                            nRet = -150;//CID不相同
+                            nRet = errcode.err_STSCPU_CustomerNO_wrong;//CID不相同
                             return nRet;
                         }
                     }
@@ -346,7 +346,7 @@ namespace WebSocketServerforCPU
 
                         if (r_length >= 10)//寄存器共16位，前6位ID，后10位数量
                         {
-                            nRet = -152;
+                            nRet = errcode.err_token_toomuch;
                             return nRet;
                         }
 
@@ -387,7 +387,7 @@ namespace WebSocketServerforCPU
                                         {
                                             if (r_length + i > 10)
                                             {
-                                                nRet = -152;
+                                                nRet = errcode.err_token_toomuch;
                                                 return nRet;
                                             }
                                             j += i;
@@ -458,7 +458,7 @@ namespace WebSocketServerforCPU
                                 }
                                 else
                                 {
-                                    nRet = -151;
+                                    nRet = errcode.err_Card_full;
                                     return nRet;
                                 }
                             }
@@ -469,7 +469,7 @@ namespace WebSocketServerforCPU
 
                 if (PublicFun.initD8("usb", 'A', 115200) != 0)
                 {
-                    nRet = -3;
+                    nRet = errcode.errInitCardMachine;
                     return nRet;
                 }
 
@@ -483,7 +483,7 @@ namespace WebSocketServerforCPU
 
                     if (nRet != 0)
                     {
-                        nRet = -4;
+                        nRet = errcode.errSendCmd;
                         return nRet;
                     }
 
@@ -491,7 +491,7 @@ namespace WebSocketServerforCPU
 
                     if (nRet != 0)
                     {
-                        nRet = -4;
+                        nRet = errcode.errSendCmd;
                         return nRet;
                     }
                     if (bNeedRead)
@@ -506,14 +506,14 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
                         nRet = PublicFun.writeMac(Diversifykey, PublicFun.g_selCmd0001, stffile0001, 200);
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
                     }
@@ -524,20 +524,20 @@ namespace WebSocketServerforCPU
                     nRet = PublicFun.writeDack(PublicFun.g_selCmd0007, stffile0007, 105+151, Diversifykey1);
                     if (nRet != 0)
                     {
-                        nRet = -7;
+                        nRet = errcode.errWriteDack;
                         return nRet;
                     }
 
                     nRet = PublicFun.writeDack(PublicFun.g_selCmd0008, stffile0008, 512, Diversifykey1);
                     if (nRet != 0)
                     {
-                        nRet = -7;
+                        nRet = errcode.errWriteDack;
                         return nRet;
                     }
                 }
                 catch
                 {
-                    nRet = -9;
+                    nRet = errcode.errException;
                     return nRet;
                 }
                 finally
@@ -657,12 +657,12 @@ namespace WebSocketServerforCPU
                 }
                 else
                 {
-                    nRet = -139; //无此类卡
+                    nRet = errcode.errCardType; //无此类卡
                     return nRet;
                 }
                 if (_nDnow == null)
                 {
-                    nRet = -139; //无此类卡结构
+                    nRet = errcode.errCardType; //无此类卡结构
                     return nRet;
                 }
 
@@ -698,7 +698,7 @@ namespace WebSocketServerforCPU
                 }
                 else
                 {
-                    nRet = -147;
+                    nRet = errcode.err_input_data;
                     return nRet;
                 }
 
@@ -708,7 +708,7 @@ namespace WebSocketServerforCPU
 
                 if (nRet != 0)
                 {
-                    nRet = -3;
+                    nRet = errcode.errInitCardMachine;
                     return nRet;
                 }
 
@@ -717,7 +717,7 @@ namespace WebSocketServerforCPU
                 int lennnen = CardStructs.Files_processing(_nDnow, out m_sendDatb, out str3);
                 if (lennnen != 0)
                 {
-                    nRet = -147;
+                    nRet = errcode.err_input_data;
                     return nRet;
                 }
 
@@ -742,14 +742,14 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
                         nRet = PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, pRecvData, ref pRecvLen);
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -763,14 +763,14 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
                         nRet = PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, tmpdata, ref pRecvLen);
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -783,14 +783,14 @@ namespace WebSocketServerforCPU
                         {
                             if (tmpdata[3] != bkngs)
                             {
-                                nRet = -139;  //无此类卡
+                                nRet = errcode.errCardType;  //无此类卡
                                 return nRet;
                             }
 
                             UInt32 iii_copy = BitConverter.ToUInt32(tmpdata, 53);
                             if (index_len != iii_copy)
                             {
-                                nRet = -10;
+                                nRet = errcode.errMeterNoMismatch;
                                 return nRet;
                             }
 
@@ -800,7 +800,7 @@ namespace WebSocketServerforCPU
                             sctm = sctm.Substring(sctm.Length - bskh.Length, bskh.Length);
                             if (sctm != bskh)
                             {
-                                nRet = -11;
+                                nRet = errcode.errCustomNoMismatch;
                                 return nRet;
                             }
                             bNeedRead = false;
@@ -811,7 +811,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -819,7 +819,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -827,7 +827,7 @@ namespace WebSocketServerforCPU
                             {
                                 if (writeMode != "7")
                                 {
-                                    nRet = 2;
+                                    nRet = errcode.errNoInsertMeter;
                                     return nRet;
                                 }
                             }
@@ -835,7 +835,7 @@ namespace WebSocketServerforCPU
                             {
                                 if (writeMode == "7")
                                 {
-                                    nRet = -148;
+                                    nRet = errcode.err_Already_insert_meter_Cant_modify;
                                     return nRet;
                                 }
                             }
@@ -849,7 +849,7 @@ namespace WebSocketServerforCPU
                             //初始时或者极自己初，需先初始化卡，也可为适配008表作准备
                             if ((((bz == 0) || (bz == 2)) && bNeedRead || (bz == 1 || bz == 3) && !bNeedRead) && (PublicFun.g_nSA == 0) && (writeMode != "7"))
                             {
-                                nRet = -5;
+                                nRet = errcode.errUserCardType;
                                 return nRet;
                             }
                         }
@@ -857,14 +857,14 @@ namespace WebSocketServerforCPU
                         nRet = PublicFun.writeMac(Diversifykey, PublicFun.g_selCmd0001, m_SendData, 183);
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
                         nRet = PublicFun.writeMac(Diversifykey, PublicFun.g_selCmd0002, m_SendData0, 100);
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -876,7 +876,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
 
@@ -886,13 +886,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -927,7 +927,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -935,7 +935,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -949,7 +949,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -957,7 +957,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -973,7 +973,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -985,13 +985,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1013,7 +1013,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1021,7 +1021,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1035,7 +1035,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1043,7 +1043,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1059,7 +1059,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -1071,13 +1071,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1099,7 +1099,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1107,7 +1107,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1121,7 +1121,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1129,7 +1129,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1145,7 +1145,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -1157,13 +1157,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1185,7 +1185,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1193,7 +1193,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1207,7 +1207,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1215,7 +1215,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1231,7 +1231,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -1243,13 +1243,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1269,7 +1269,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1277,7 +1277,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1291,7 +1291,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1299,7 +1299,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1315,13 +1315,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1361,7 +1361,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -1369,7 +1369,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -1383,7 +1383,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -1391,7 +1391,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -4;
+                                nRet = errcode.errSendCmd;
                                 return nRet;
                             }
 
@@ -1407,7 +1407,7 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -6;
+                                nRet = errcode.errWriteMac;
                                 return nRet;
                             }
 
@@ -1419,13 +1419,13 @@ namespace WebSocketServerforCPU
 
                             if (nRet != 0)
                             {
-                                nRet = -7;
+                                nRet = errcode.errWriteDack;
                                 return nRet;
                             }
                         }
                         catch
                         {
-                            nRet = -9;
+                            nRet = errcode.errException;
                             return nRet;
                         }
                         finally
@@ -1435,7 +1435,7 @@ namespace WebSocketServerforCPU
                     }
                     else
                     {
-                        nRet = -139;
+                        nRet = errcode.errCardType;
                         return nRet;
                     }
                 }
@@ -1453,7 +1453,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1461,7 +1461,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1475,7 +1475,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1483,7 +1483,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -4;
+                            nRet = errcode.errSendCmd;
                             return nRet;
                         }
 
@@ -1499,7 +1499,7 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -6;
+                            nRet = errcode.errWriteMac;
                             return nRet;
                         }
 
@@ -1511,13 +1511,13 @@ namespace WebSocketServerforCPU
 
                         if (nRet != 0)
                         {
-                            nRet = -7;
+                            nRet = errcode.errWriteDack;
                             return nRet;
                         }
                     }
                     catch
                     {
-                        nRet = -9;
+                        nRet = errcode.errException;
                         return nRet;
                     }
                     finally
@@ -1551,16 +1551,16 @@ namespace WebSocketServerforCPU
             outData = null;
             if (PublicFun.initD8("usb", 'A', 115200) != 0)
             {
-                return -3;/****485/usb error!****/
+                return errcode.errInitCardMachine;/****485/usb error!****/
             }
             try//try read
             {
                 byte[] pRecvData = new byte[256];
                 UInt32 pRecvLen = 0;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F03, 7, pRecvData, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, pRecvData, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, pRecvData, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F03, 7, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
                 byte bkngs = pRecvData[3];
                 if (bkngs == 0xFA)
                 {
@@ -1572,23 +1572,23 @@ namespace WebSocketServerforCPU
                         return 1/*Unregistered*/;
                     }
                     byte[] myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return -4;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                     Array.Copy(myfile0001, 0, stffile0007, 0, 256);
                     myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return -4;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                     Array.Copy(myfile0001, 0, stffile0008, 0, 256);
                     byte[] tempdata3 = new byte[5];
                     Array.Copy(PublicFun.g_readCmd, tempdata3, 5);
                     byte[] tempLength = BitConverter.GetBytes(256);
                     tempdata3[2] = tempLength[1];
                     tempdata3[3] = tempLength[0];
-                    if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen)!= 0) return -4;
+                    if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen)!= 0) return errcode.errSendCmd;
                     Array.Copy(myfile0001, 0, stffile0008, 256, 256);
                     myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return -4;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                     Array.Copy(myfile0001, 0, stffile000C, 0, 256);
 
                     string mstmF = "";
@@ -1606,7 +1606,7 @@ namespace WebSocketServerforCPU
                 {
                     outData = new byte[CardStructs.G_outstr_jsBackbasic.Length];
                     outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
-                    return 1;
+                    return errcode.errNewCard;
                 }
 
                 PublicFun.g_meternofromcard = "";
@@ -1625,7 +1625,7 @@ namespace WebSocketServerforCPU
 
                     if (CardStructs.Decode_basicinfo(pRecvData, out strInfRd) != 0)
                     {
-                        return -141;
+                        return errcode.errBasicinfo001;
                     }
                     jsonB["1003"] = (JToken)PublicFun.g_cardtypefromcard;
                     jsonB["1016"] = (JToken)PublicFun.g_meterType.ToString("X2");
@@ -1638,13 +1638,13 @@ namespace WebSocketServerforCPU
                     {
                         byte[] pRecvData1 = new byte[128];
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0002, 7, pRecvData1, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0002, 7, pRecvData1, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData1, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData1, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         if (CardStructs.Decode_PurchaseFrame(pRecvData1, out purchaserecord_s) != 0)
                         {
-                            return -142;
+                            return errcode.errPurchaseFrame;
                         }
 
                         byte[] pRecvData3 = new byte[300];
@@ -1652,9 +1652,9 @@ namespace WebSocketServerforCPU
                         byte[] pRecvData2 = new byte[2048];
 
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 0, 256);
 
@@ -1664,23 +1664,23 @@ namespace WebSocketServerforCPU
                         tempdata3[2] = tempLength[1];
                         tempdata3[3] = tempLength[0];
 
-                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 256, 256);
 
                         tempLength = BitConverter.GetBytes(512);
                         tempdata3[2] = tempLength[1];
                         tempdata3[3] = tempLength[0];
 
-                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 512, 162);
 
                         if (CardStructs.Decode_Cardsetting(pRecvData4, out stfiles8) != 0)
                         {
-                            return -143;
+                            return errcode.errCardsettingdata;
                         }
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, pRecvData2, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, pRecvData2, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         double m_mifaretime = 1496.0 / 256;
                         int m_nb = (int)Math.Ceiling(m_mifaretime);
@@ -1693,7 +1693,7 @@ namespace WebSocketServerforCPU
                             tempLength = BitConverter.GetBytes(i * 256);
                             tmpdata_j[2] = tempLength[1];
                             tmpdata_j[3] = tempLength[0];
-                            if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                            if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
                             System.Array.Copy(pRecvData3, 0, pRecvData2, i * 256, 256);
                         }
 
@@ -1703,12 +1703,12 @@ namespace WebSocketServerforCPU
                             jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd+ "@" + purchaserecord_s+ "@" + stfiles8;
                             outData = new byte[jsonData.Length];
                             outData = System.Text.Encoding.Default.GetBytes(jsonData);
-                            return 2;
+                            return errcode.errNoInsertMeter;
                         }
 
                         if (CardStructs.Decode_writebackdata(pRecvData2, out cardSet) != 0)
                         {
-                            return -144;
+                            return errcode.errUsercardWriteback;
                         }
 
                         jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd + "@" + purchaserecord_s + "@" + stfiles8 + "@" + cardSet;
@@ -1721,15 +1721,15 @@ namespace WebSocketServerforCPU
                         byte[] pRecvData3 = new byte[300];
                         byte[] pRecvData4 = new byte[1024];
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 0, 256);
 
                         if (CardStructs.Decode_Cardsetting(pRecvData4, out stfiles8) != 0)
                         {
-                            return -143;
+                            return errcode.errCardsettingdata;
                         }
 
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
@@ -1744,7 +1744,7 @@ namespace WebSocketServerforCPU
                         byte[] pRecvData2 = new byte[1024];
                         byte[] pRecvData3 = new byte[300];
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0011, 7, pRecvData1, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0011, 7, pRecvData1, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         byte[] tmpLength = BitConverter.GetBytes(256);
 
@@ -1760,7 +1760,7 @@ namespace WebSocketServerforCPU
                             tmpLength = BitConverter.GetBytes(i * 256);
                             tmpdata_j[2] = tmpLength[1];
                             tmpdata_j[3] = tmpLength[0];
-                            if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                            if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
                             System.Array.Copy(pRecvData3, 0, pRecvData1, i * 256, 256);
                         }
 
@@ -1770,12 +1770,12 @@ namespace WebSocketServerforCPU
                             jsonData = CardStructs.G_outstr_jsBackbasic+ "@" + strInfRd;
                             outData = new byte[jsonData.Length];
                             outData = System.Text.Encoding.Default.GetBytes(jsonData);
-                            return 2;
+                            return errcode.errNoInsertMeter;
                         }
 
                         if (pRecvData1[4002] == 1)
                         {
-                            if (PublicFun.sendCmdD8(PublicFun.g_selCmd0010, 7, pRecvData2, ref pRecvLen) != 0) return -4;
+                            if (PublicFun.sendCmdD8(PublicFun.g_selCmd0010, 7, pRecvData2, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                             m_mifaretime = 4 * 256 / 256;
                             m_nb = (int)Math.Ceiling(m_mifaretime);
@@ -1788,7 +1788,7 @@ namespace WebSocketServerforCPU
                                 tmpdata_j[2] = tmpLength[1];
                                 tmpdata_j[3] = tmpLength[0];
 
-                                if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                                if (PublicFun.sendCmdD8(tmpdata_j, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                                 System.Array.Copy(pRecvData3, 0, pRecvData2, i * 256, 256);
                             }
@@ -1797,7 +1797,7 @@ namespace WebSocketServerforCPU
 
                         if (CardStructs.Decode_writebackdata(pRecvData1, out switchType) != 0)
                         {
-                            return -146;
+                            return errcode.errSingleReadCardReturnData;
                         }
                         jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd + "@" + switchType;
                         outData = new byte[jsonData.Length];
@@ -1823,21 +1823,21 @@ namespace WebSocketServerforCPU
                     {
                         if (PublicFun.g_b256 == false)
                         {
-                            return -139;
+                            return errcode.errCardType;
                         }
 
                         byte[] pRecvData3 = new byte[300];
                         byte[] pRecvData4 = new byte[256];
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0002, 7, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0002, 7, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 0, 256);
 
                         if (CardStructs.Decode_Cardsetting(pRecvData4, out stfiles8) != 0)
                         {
-                            return -143;
+                            return errcode.errCardsettingdata;
                         }
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
                         outData = new byte[jsonData.Length];
@@ -1849,9 +1849,9 @@ namespace WebSocketServerforCPU
                         byte[] pRecvData3 = new byte[300];
                         byte[] pRecvData4 = new byte[1024];
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen)!= 0) return -4;
+                        if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData3, ref pRecvLen)!= 0) return errcode.errSendCmd;
 
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 0, 256);
                         byte[] tempdata3 = new byte[5];
@@ -1859,18 +1859,18 @@ namespace WebSocketServerforCPU
                         byte[] tempLength = BitConverter.GetBytes(256);
                         tempdata3[2] = tempLength[1];
                         tempdata3[3] = tempLength[0];
-                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen)!= 0) return -4;
+                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen)!= 0) return errcode.errSendCmd;
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 256, 256);
 
                         tempLength = BitConverter.GetBytes(512);
                         tempdata3[2] = tempLength[1];
                         tempdata3[3] = tempLength[0];
-                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return -4;
+                        if (PublicFun.sendCmdD8(tempdata3, 5, pRecvData3, ref pRecvLen) != 0) return errcode.errSendCmd;
                         System.Array.Copy(pRecvData3, 0, pRecvData4, 512, 188);
 
                         if (CardStructs.Decode_Cardsetting(pRecvData4, out stfiles8) != 0)
                         {
-                            return -143;
+                            return errcode.errCardsettingdata;
                         }
 
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
@@ -1881,7 +1881,7 @@ namespace WebSocketServerforCPU
             }
             catch
             {
-                return -9;
+                return errcode.errException;
             }
             finally
             {
@@ -1899,41 +1899,41 @@ namespace WebSocketServerforCPU
 
             if (PublicFun.initD8("usb", 'A', 115200) != 0)
             {
-                return -3;
+                return errcode.errInitCardMachine;
             }
             try//read file
             {
                 byte[] stffile0001tmp = new byte[256];
                 UInt32 pRecvLen = 0;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F03, 7, stffile0001, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, stffile0001, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, stffile0001, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, stffile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F03, 7, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 byte[] myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
 
                 Array.Copy(myfile0001, 0, stffile0007, 0, 256);
                 myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 Array.Copy(myfile0001, 0, stffile0008, 0, 256);
                 byte[] tempdata3 = new byte[5];
                 Array.Copy(PublicFun.g_readCmd, tempdata3, 5);
                 byte[] tempLength = BitConverter.GetBytes(256);
                 tempdata3[2] = tempLength[1];
                 tempdata3[3] = tempLength[0];
-                if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 Array.Copy(myfile0001, 0, stffile0008, 256, 256);
                 myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return -4;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return -4;
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 Array.Copy(myfile0001, 0, stffile000C, 0, 256);
             }
             catch
             {
-                return -9;
+                return errcode.errException;
             }
             finally
             {
@@ -1945,7 +1945,7 @@ namespace WebSocketServerforCPU
         public static int readCardCapacity(out byte card_capacity)
         {
             card_capacity = 0;
-            if (PublicFun.initD8("usb", 'A', 115200)!=0) return -3;
+            if (PublicFun.initD8("usb", 'A', 115200)!=0) return errcode.errInitCardMachine;
 
             if (PublicFun.g_b256)
             {
