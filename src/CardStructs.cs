@@ -36,61 +36,61 @@ namespace WebSocketServerforCPU
             js_parasetting = "";
             int l_offset = 0;
             string card_reserve = "";
-            Nodedetail[] cardboy = null;
+            Nodedetail[] cardbody = null;
             if (PublicFun.g_cardtypefromcard == "08")
             {
-                cardboy = new Nodedetail[Card08_User_Ps_Area.Count() - 60];
-                Array.Copy(Card08_User_Ps_Area, 60, cardboy, 0, Card08_User_Ps_Area.Count() - 60);
+                cardbody = new Nodedetail[Card08_User_Ps_Area.Count() - 60];
+                Array.Copy(Card08_User_Ps_Area, 60, cardbody, 0, Card08_User_Ps_Area.Count() - 60);
             }
             else if (PublicFun.g_cardtypefromcard == "00")
             {
-                cardboy = new Nodedetail[Card00_Superclear_Ps_Area.Count() - 41];
-                Array.Copy(Card00_Superclear_Ps_Area, 41, cardboy, 0, Card00_Superclear_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card00_Superclear_Ps_Area.Count() - 41];
+                Array.Copy(Card00_Superclear_Ps_Area, 41, cardbody, 0, Card00_Superclear_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "02")
             {
-                cardboy = new Nodedetail[Card02_OutFactory_Ps_Area.Count() - 41];
-                Array.Copy(Card02_OutFactory_Ps_Area, 41, cardboy, 0, Card02_OutFactory_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card02_OutFactory_Ps_Area.Count() - 41];
+                Array.Copy(Card02_OutFactory_Ps_Area, 41, cardbody, 0, Card02_OutFactory_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "05")
             {
-                cardboy = new Nodedetail[Card05_Clock_Ps_Area.Count() - 41];
-                Array.Copy(Card05_Clock_Ps_Area, 41, cardboy, 0, Card05_Clock_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card05_Clock_Ps_Area.Count() - 41];
+                Array.Copy(Card05_Clock_Ps_Area, 41, cardbody, 0, Card05_Clock_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "F9")
             {
-                cardboy = new Nodedetail[CardF9_Magneticinterference_Ps_Area.Count() - 41];
-                Array.Copy(CardF9_Magneticinterference_Ps_Area, 41, cardboy, 0, CardF9_Magneticinterference_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[CardF9_Magneticinterference_Ps_Area.Count() - 41];
+                Array.Copy(CardF9_Magneticinterference_Ps_Area, 41, cardbody, 0, CardF9_Magneticinterference_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "0A")
             {
-                cardboy = new Nodedetail[Card0A_ControllCard_Ps_Area.Count() - 41];
-                Array.Copy(Card0A_ControllCard_Ps_Area, 41, cardboy, 0, Card0A_ControllCard_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card0A_ControllCard_Ps_Area.Count() - 41];
+                Array.Copy(Card0A_ControllCard_Ps_Area, 41, cardbody, 0, Card0A_ControllCard_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "0C")
             {
-                cardboy = new Nodedetail[Card0C_Valve_Ps_Area.Count() - 41];
-                Array.Copy(Card0C_Valve_Ps_Area, 41, cardboy, 0, Card0C_Valve_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card0C_Valve_Ps_Area.Count() - 41];
+                Array.Copy(Card0C_Valve_Ps_Area, 41, cardbody, 0, Card0C_Valve_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "0E")
             {
-                cardboy = new Nodedetail[Card0E_Displayseting_Ps_Area.Count() - 41];
-                Array.Copy(Card0E_Displayseting_Ps_Area, 41, cardboy, 0, Card0E_Displayseting_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card0E_Displayseting_Ps_Area.Count() - 41];
+                Array.Copy(Card0E_Displayseting_Ps_Area, 41, cardbody, 0, Card0E_Displayseting_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "10")
             {
-                cardboy = new Nodedetail[Card10_Parameterseting_Ps_area.Count() - 41];
-                Array.Copy(Card10_Parameterseting_Ps_area, 41, cardboy, 0, Card10_Parameterseting_Ps_area.Count() - 41);
+                cardbody = new Nodedetail[Card10_Parameterseting_Ps_area.Count() - 41];
+                Array.Copy(Card10_Parameterseting_Ps_area, 41, cardbody, 0, Card10_Parameterseting_Ps_area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "13")
             {
-                cardboy = new Nodedetail[Card13_Clrsts_Ps_Area.Count() - 41];
-                Array.Copy(Card13_Clrsts_Ps_Area, 41, cardboy, 0, Card13_Clrsts_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card13_Clrsts_Ps_Area.Count() - 41];
+                Array.Copy(Card13_Clrsts_Ps_Area, 41, cardbody, 0, Card13_Clrsts_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "14")
             {
-                cardboy = new Nodedetail[Card14_Sigread_Ps_Area.Count() - 41];
-                Array.Copy(Card14_Sigread_Ps_Area, 41, cardboy, 0, Card14_Sigread_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card14_Sigread_Ps_Area.Count() - 41];
+                Array.Copy(Card14_Sigread_Ps_Area, 41, cardbody, 0, Card14_Sigread_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "26")
             { }
@@ -104,8 +104,8 @@ namespace WebSocketServerforCPU
             { }
             else if (PublicFun.g_cardtypefromcard == "2E")
             {
-                cardboy = new Nodedetail[Card2E_Changemeter_Ps_Area.Count() - 41];
-                Array.Copy(Card2E_Changemeter_Ps_Area, 41, cardboy, 0, Card2E_Changemeter_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[Card2E_Changemeter_Ps_Area.Count() - 41];
+                Array.Copy(Card2E_Changemeter_Ps_Area, 41, cardbody, 0, Card2E_Changemeter_Ps_Area.Count() - 41);
             }
             else if (PublicFun.g_cardtypefromcard == "2F")
             { }
@@ -123,8 +123,8 @@ namespace WebSocketServerforCPU
             }
             else if (PublicFun.g_cardtypefromcard == "FD")
             {
-                cardboy = new Nodedetail[CardFD_ECDSA_Ps_Area.Count() - 41];
-                Array.Copy(CardFD_ECDSA_Ps_Area, 41, cardboy, 0, CardFD_ECDSA_Ps_Area.Count() - 41);
+                cardbody = new Nodedetail[CardFD_ECDSA_Ps_Area.Count() - 41];
+                Array.Copy(CardFD_ECDSA_Ps_Area, 41, cardbody, 0, CardFD_ECDSA_Ps_Area.Count() - 41);
 
             }
             else
@@ -139,9 +139,9 @@ namespace WebSocketServerforCPU
                 {
                     return errcode.errFilelength;
                 }
-                for (int i = 0; i < cardboy.Length; i++)
+                for (int i = 0; i < cardbody.Length; i++)
                 {
-                    Nodedetail curNode = cardboy[i];
+                    Nodedetail curNode = cardbody[i];
                     int curLen = curNode.ndLen;
                     byte[] l_file = new byte[curLen];
                     string curFilename = curNode.ndFilename;
@@ -158,16 +158,16 @@ namespace WebSocketServerforCPU
                             {
                                 card_reserve = card_reserve + b.ToString("X2");
                             }
-                            cardboy[i].ndValue = card_reserve;
+                            cardbody[i].ndValue = card_reserve;
                             continue;
                         }
                     }
                     string curDT = curNode.ndDatatype;
                     l_sv = PublicFun.Analysisfield(l_file, curLen, curDT, curNode.ndFormat, curNode.ndScale, curNode.ndEnum);
-                    cardboy[i].ndValue = l_sv;
+                    cardbody[i].ndValue = l_sv;
                 }
-                GetjsonstringfromNode(cardboy, out js_parasetting, 0);
-                Get_jsUsercardbackbasicinfo(cardboy);
+                GetjsonstringfromNode(cardbody, out js_parasetting, 0);
+                Get_jsUsercardbackbasicinfo(cardbody);
             }
             catch
             {
@@ -204,15 +204,15 @@ namespace WebSocketServerforCPU
             jsonWriter.WriteValue(str_Transaction_Sequence_Number);
             fc = new byte[1];
             Array.Copy(file01, l_offset, fc, 0, 1);
-            string str_CDKINGKType = fc[0].ToString("X2");
+            string str_CardType = fc[0].ToString("X2");
             jsonWriter.WritePropertyName("1003");
-            jsonWriter.WriteValue(str_CDKINGKType);
+            jsonWriter.WriteValue(str_CardType);
             l_offset = l_offset + 1 + 48 + 100 + 3;
             fc = new byte[6];
             Array.Copy(file01, l_offset, fc, 0, 6);
-            string str_01file_InitializationVecto = PublicFun.hex_a(fc, 6, 0);
+            string str_Value = PublicFun.hex_a(fc, 6, 0);
             jsonWriter.WritePropertyName("1004");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            jsonWriter.WriteValue(str_Value);
 
             l_offset = 0;
             l_offset ++;
@@ -221,7 +221,7 @@ namespace WebSocketServerforCPU
             string str_Tariff_Index = PublicFun.byte_ushortR(fc, 0).ToString();
             jsonWriter.WritePropertyName("1027");
             jsonWriter.WriteValue(str_Tariff_Index);
-            json_basicinfo = "{ \"1001\": \"" + str_Transaction_Sequence_Number + "\", \"1003\": \"" + str_CDKINGKType + "\", \"1004\": \"" + str_01file_InitializationVecto + "\",\"1027\": \"" + str_Tariff_Index + "\" }";
+            json_basicinfo = "{ \"1001\": \"" + str_Transaction_Sequence_Number + "\", \"1003\": \"" + str_CardType + "\", \"1004\": \"" + str_Value + "\",\"1027\": \"" + str_Tariff_Index + "\" }";
 
             l_offset = l_offset + 2;
 
@@ -241,51 +241,51 @@ namespace WebSocketServerforCPU
             }
 
             l_offset = 51;
-            str_01file_InitializationVecto = file07[53].ToString("D2");
-            int HistoryIndexPtr = FitHistoryCount(int.Parse(str_01file_InitializationVecto.ToString()), 60, file07.Length);
+            str_Value = file07[53].ToString("D2");
+            int HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value.ToString()), 60, file07.Length);
             jsonWriter.WritePropertyName("1087:");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            jsonWriter.WriteValue(str_Value);
             fc = new byte[6];
             Array.Copy(file07, 54, fc, 0, 6);
-            str_01file_InitializationVecto = PublicFun.bcd5_dt(fc, 6, 0);
+            str_Value = PublicFun.bcd5_dt(fc, 6, 0);
             jsonWriter.WritePropertyName("1088:");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            jsonWriter.WriteValue(str_Value);
             l_offset = 60;
             for (int i = 0; i < HistoryIndexPtr - 1; i++)
             {
                 fc = new byte[4];
                 Array.Copy(file07, l_offset + i * 8, fc, 0, 4);
-                str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                str_Value = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
                 jsonWriter.WritePropertyName("1101-" + (i + 1).ToString() +":");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
                 fc = new byte[4];
                 Array.Copy(file07, l_offset + i * 8 + 4, fc, 0, 4);
-                str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 10.0).ToString();
+                str_Value = (BitConverter.ToUInt32(fc, 0) / 10.0).ToString();
                 jsonWriter.WritePropertyName("1102-" + (i + 1).ToString() + ":");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
             }
             if (HistoryIndexPtr > 0)
             {
                 l_offset = 60 + (HistoryIndexPtr - 1) * 8;
                 fc = new byte[4];
                 Array.Copy(file07, l_offset, fc, 0, 4);
-                str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                str_Value = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
                 jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
             }
           
             l_offset = 188;
             fc = new byte[8];
             Array.Copy(file07, l_offset , fc, 0, 8);
             l_offset = l_offset + 8;
-            str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
+            str_Value = PublicFun.moneyConvertR1(fc, 0);
             jsonWriter.WritePropertyName("1271:");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            jsonWriter.WriteValue(str_Value);
             fc = new byte[8];
             Array.Copy(file07, l_offset, fc, 0, 8);
-            str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
+            str_Value = PublicFun.moneyConvertR1(fc, 0);
             jsonWriter.WritePropertyName("1306:");
-            jsonWriter.WriteValue(str_01file_InitializationVecto);
+            jsonWriter.WriteValue(str_Value);
 
 
 
@@ -353,15 +353,15 @@ namespace WebSocketServerforCPU
                         fc = new byte[8];
                         Array.Copy(file0C, l_offset, fc, 0, 8);
                         l_offset = l_offset + 8;
-                        str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
+                        str_Value = PublicFun.moneyConvertR1(fc, 0);
                         jsonWriter.WritePropertyName("1309:");
-                        jsonWriter.WriteValue(str_01file_InitializationVecto);
+                        jsonWriter.WriteValue(str_Value);
                         fc = new byte[8];
                         Array.Copy(file0C, l_offset, fc, 0, 8);
                         l_offset = l_offset + 8;
-                        str_01file_InitializationVecto = PublicFun.qtyConvertR(fc, 0);
+                        str_Value = PublicFun.qtyConvertR(fc, 0);
                         jsonWriter.WritePropertyName("1317:");
-                        jsonWriter.WriteValue(str_01file_InitializationVecto);
+                        jsonWriter.WriteValue(str_Value);
                     }
 
 
@@ -370,51 +370,51 @@ namespace WebSocketServerforCPU
                 jsonWriter.WritePropertyName("000C:");
                 jsonWriter.WriteStartObject();
                 fc = new byte[1];
-                str_01file_InitializationVecto = file0C[65].ToString("D2");
-                HistoryIndexPtr = FitHistoryCount(int.Parse(str_01file_InitializationVecto.ToString()), 72, file0C.Length);
+                str_Value = file0C[65].ToString("D2");
+                HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value.ToString()), 72, file0C.Length);
                 jsonWriter.WritePropertyName("1087:");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
                 fc = new byte[6];
                 Array.Copy(file0C, 66, fc, 0, 6);
-                str_01file_InitializationVecto = PublicFun.bcd5_dt(fc, 6, 0);
+                str_Value = PublicFun.bcd5_dt(fc, 6, 0);
                 jsonWriter.WritePropertyName("1088:");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
                 l_offset = 72;
                 for (int i = 0; i < HistoryIndexPtr - 1; i++)
                 {
                     fc = new byte[4];
                     Array.Copy(file0C, l_offset + i * 8, fc, 0, 4);
-                    str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                    str_Value = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
                     jsonWriter.WritePropertyName("1101-" + (i + 1).ToString() + ":");
-                    jsonWriter.WriteValue(str_01file_InitializationVecto);
+                    jsonWriter.WriteValue(str_Value);
                     fc = new byte[4];
                     Array.Copy(file0C, l_offset + i * 8 + 4, fc, 0, 4);
-                    str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 10.0).ToString();
+                    str_Value = (BitConverter.ToUInt32(fc, 0) / 10.0).ToString();
                     jsonWriter.WritePropertyName("1102-" + (i + 1).ToString() + ":");
-                    jsonWriter.WriteValue(str_01file_InitializationVecto);
+                    jsonWriter.WriteValue(str_Value);
                 }
                 if (HistoryIndexPtr > 0)
                 {
                     l_offset = 72 + (HistoryIndexPtr - 1) * 8;
                     fc = new byte[4];
                     Array.Copy(file0C, l_offset, fc, 0, 4);
-                    str_01file_InitializationVecto = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
+                    str_Value = (BitConverter.ToUInt32(fc, 0) / 1000.0).ToString();
                     jsonWriter.WritePropertyName("1101-" + (HistoryIndexPtr).ToString() + ":");
-                    jsonWriter.WriteValue(str_01file_InitializationVecto);
+                    jsonWriter.WriteValue(str_Value);
                 }
 
                 l_offset = 200;
                 fc = new byte[8];
                 Array.Copy(file0C, l_offset, fc, 0, 8);
                 l_offset = l_offset + 8;
-                str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
+                str_Value = PublicFun.moneyConvertR1(fc, 0);
                 jsonWriter.WritePropertyName("1271:");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
                 fc = new byte[8];
                 Array.Copy(file0C, l_offset, fc, 0, 8);
-                str_01file_InitializationVecto = PublicFun.moneyConvertR1(fc, 0);
+                str_Value = PublicFun.moneyConvertR1(fc, 0);
                 jsonWriter.WritePropertyName("1306:");
-                jsonWriter.WriteValue(str_01file_InitializationVecto);
+                jsonWriter.WriteValue(str_Value);
                 jsonWriter.WriteEndObject();
             }
 

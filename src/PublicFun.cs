@@ -1117,13 +1117,13 @@ namespace WebSocketServerforCPU
                     g_icdev = a;
                     dcrf32.dc_beep(a, 10);
 
-                    int ndevelope = dcrf32.dc_reset(a, 1);
+                    int rst = dcrf32.dc_reset(a, 1);
                     byte[] tmpIn = new byte[100], tmpOut = new byte[100];
 
                     uint ulLen = 0;
-                    ndevelope = dcrf32.dc_config_card(a, cardType);
-                    ndevelope = dcrf32.dc_card_n(a, 0, ref ulLen, tmpIn);
-                    if (ndevelope != 0)
+                    rst = dcrf32.dc_config_card(a, cardType);
+                    rst = dcrf32.dc_card_n(a, 0, ref ulLen, tmpIn);
+                    if (rst != 0)
                     {
                         PublicFun.closeD8();
                         return -2;
@@ -1133,9 +1133,9 @@ namespace WebSocketServerforCPU
                     byte[] initD8Resp = new byte[256];
                     byte[] initD8Resp1 = new byte[256];
 
-                    ndevelope = dcrf32.dc_pro_resetInt(a, ref resetLength, initD8Resp);
+                    rst = dcrf32.dc_pro_resetInt(a, ref resetLength, initD8Resp);
 
-                    if (ndevelope != 0)
+                    if (rst != 0)
                     {
                         PublicFun.closeD8();
                         return -3;

@@ -104,11 +104,11 @@ namespace WebSocketServerforCPU
             string jsonText = outputString.GetStringBuilder().ToString();
             CardStructs.G_outstr_jsBackbasic = jsonText;
             JObject jsobjB = (JObject)JsonConvert.DeserializeObject(CardStructs.G_outstr_jsBackbasic);
-            CardStructs.Nodedetail[] _nDnow = null;
+            CardStructs.Nodedetail[] cardNodes = null;
             string tmP0 = PublicFun.byte_a(inData);
             JObject js = (JObject)JsonConvert.DeserializeObject(tmP0);
-            string bgkh = js["1003"].Value<string>();
-            if (bgkh.Contains("FA"))
+            string cardType = js["1003"].Value<string>();
+            if (cardType.Contains("FA"))
             {
                 byte[] stffile0001 = null;
                 byte[] stffile0007 = null;
@@ -136,14 +136,14 @@ namespace WebSocketServerforCPU
                     stffile0007[++j] = 1;
                     string purchaserecord_sys = js["1027"].Value<string>();
                     PublicFun.ushort_byteR(stffile0007, ref j, UInt16.Parse(js["1027"].Value<string>()));
-                    string bhsj = js["1016"].Value<string>();
+                    string meterType = js["1016"].Value<string>();
                     string tempmeterno = js["1005"].Value<string>();
                     string meterno = tempmeterno.Substring(tempmeterno.Length - 1 - 8, 8);
                     tempmeterno = tempmeterno.PadLeft(14, '0');
                     string str0 = "{ \"1001\": \"2001\", \"1003\": \"FA\", \"1004\": \"" + strfmid +  "\",\"1027\": \"" + purchaserecord_sys + "\" }";
                     outData = new byte[str0.Length];
                     outData = System.Text.Encoding.Default.GetBytes(str0);
-                    if (bhsj.Contains("MW"))
+                    if (meterType.Contains("MW"))
                     {
                         stffile0007[++j] = 1;
                         for (int i = 0; i < 5; i++)
@@ -270,7 +270,7 @@ namespace WebSocketServerforCPU
                     }
 
                     j = -1;
-                    if (bhsj.Contains("MW"))
+                    if (meterType.Contains("MW"))
                     {
                         stffile0008[++j] = 0;
                         stffile0008[++j] = 0xff;
@@ -299,7 +299,7 @@ namespace WebSocketServerforCPU
                     byte[] stffile0001tmp = new byte[2];
                     Array.Copy(stffile0001, j, stffile0001tmp, 0, 2);
                     j = j + 2 + 1;
-                    string hanktype = PublicFun.hex_aR(stffile0001tmp, 2, 0);
+                    string transactionSeqNo = PublicFun.hex_aR(stffile0001tmp, 2, 0);
                     stffile0001tmp = new byte[1];
                     Array.Copy(stffile0001, j, stffile0001tmp, 0, 1);
                     string stype = stffile0001tmp[0].ToString("X2");
@@ -327,7 +327,7 @@ namespace WebSocketServerforCPU
                     j = -1;
                     stffile0007[++j] = 1;
                     PublicFun.ushort_byteR(stffile0007, ref j, UInt16.Parse(js["1027"].Value<string>()));
-                    string bhsj = js["1016"].Value<string>();
+                    string meterType = js["1016"].Value<string>();
 
                     string tempmeterno = js["1005"].Value<string>();
                     string meterno = tempmeterno.Substring(tempmeterno.Length - 1 - 8, 8);
@@ -350,7 +350,7 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        int tmpidy = stffile0007[0 + 3];
+                        int cidChangeByte = stffile0007[0 + 3];
                         byte[] tmpdata_fa = new byte[7];
                         Array.Copy(stffile0007, 0 + 2 + 7, tmpdata_fa, 0, 7);
                         string tempidstr = PublicFun.hex_a(tmpdata_fa, 7, 0);//MW-X系列表
@@ -369,7 +369,7 @@ namespace WebSocketServerforCPU
                         //以下验证表号是否相同决定写优惠券调价
                         j = -1;
 
-                        if (bhsj.Contains("MW"))
+                        if (meterType.Contains("MW"))
                         {
                             if (tempmeterno.Contains(tempidstr))//meter is sample
                             {
@@ -433,7 +433,7 @@ namespace WebSocketServerforCPU
                             }
                             else//meter is person
                             {
-                                if (tmpidy == 0)
+                                if (cidChangeByte == 0)
                                 {
                                     int n = 1;
                                     stffile0007[0 + 3] = 1;
@@ -557,10 +557,10 @@ namespace WebSocketServerforCPU
                 outData = new byte[CardStructs.G_outstr_jsBackbasic.Length];
                 outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
                 string writeMode = js["S001"].Value<string>();
-                if (bgkh == "08")
+                if (cardType == "08")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card08_User_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card08_User_Ps_Area, _nDnow, CardStructs.Card08_User_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card08_User_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card08_User_Ps_Area, cardNodes, CardStructs.Card08_User_Ps_Area.Count());
 
                     jsobjB["1300"] = (JToken)js["1046"].Value<string>();
                     jsobjB["1311"] = (JToken)js["1047"].Value<string>();
@@ -574,93 +574,93 @@ namespace WebSocketServerforCPU
                     outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
 
                 }
-                else if (bgkh == "00")
+                else if (cardType == "00")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card00_Superclear_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card00_Superclear_Ps_Area, _nDnow, CardStructs.Card00_Superclear_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card00_Superclear_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card00_Superclear_Ps_Area, cardNodes, CardStructs.Card00_Superclear_Ps_Area.Count());
                 }
-                else if (bgkh == "02")
+                else if (cardType == "02")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card02_OutFactory_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card02_OutFactory_Ps_Area, _nDnow, CardStructs.Card02_OutFactory_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card02_OutFactory_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card02_OutFactory_Ps_Area, cardNodes, CardStructs.Card02_OutFactory_Ps_Area.Count());
                 }
-                else if (bgkh == "05")
+                else if (cardType == "05")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card05_Clock_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card05_Clock_Ps_Area, _nDnow, CardStructs.Card05_Clock_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card05_Clock_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card05_Clock_Ps_Area, cardNodes, CardStructs.Card05_Clock_Ps_Area.Count());
                 }
-                else if (bgkh == "F9")
+                else if (cardType == "F9")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.CardF9_Magneticinterference_Ps_Area.Count()];
-                    Array.Copy(CardStructs.CardF9_Magneticinterference_Ps_Area, _nDnow, CardStructs.CardF9_Magneticinterference_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.CardF9_Magneticinterference_Ps_Area.Count()];
+                    Array.Copy(CardStructs.CardF9_Magneticinterference_Ps_Area, cardNodes, CardStructs.CardF9_Magneticinterference_Ps_Area.Count());
                 }
-                else if (bgkh == "0A")
+                else if (cardType == "0A")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card0A_ControllCard_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card0A_ControllCard_Ps_Area, _nDnow, CardStructs.Card0A_ControllCard_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card0A_ControllCard_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card0A_ControllCard_Ps_Area, cardNodes, CardStructs.Card0A_ControllCard_Ps_Area.Count());
                 }
-                else if (bgkh == "0C")
+                else if (cardType == "0C")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card0C_Valve_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card0C_Valve_Ps_Area, _nDnow, CardStructs.Card0C_Valve_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card0C_Valve_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card0C_Valve_Ps_Area, cardNodes, CardStructs.Card0C_Valve_Ps_Area.Count());
                 }
-                else if (bgkh == "0E")
+                else if (cardType == "0E")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card0E_Displayseting_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card0E_Displayseting_Ps_Area, _nDnow, CardStructs.Card0E_Displayseting_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card0E_Displayseting_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card0E_Displayseting_Ps_Area, cardNodes, CardStructs.Card0E_Displayseting_Ps_Area.Count());
                 }
-                else if (bgkh == "10")
+                else if (cardType == "10")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card10_Parameterseting_Ps_area.Count()];
-                    Array.Copy(CardStructs.Card10_Parameterseting_Ps_area, _nDnow, CardStructs.Card10_Parameterseting_Ps_area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card10_Parameterseting_Ps_area.Count()];
+                    Array.Copy(CardStructs.Card10_Parameterseting_Ps_area, cardNodes, CardStructs.Card10_Parameterseting_Ps_area.Count());
                 }
-                else if (bgkh == "13")
+                else if (cardType == "13")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card13_Clrsts_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card13_Clrsts_Ps_Area, _nDnow, CardStructs.Card13_Clrsts_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card13_Clrsts_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card13_Clrsts_Ps_Area, cardNodes, CardStructs.Card13_Clrsts_Ps_Area.Count());
                 }
-                else if (bgkh == "14")
+                else if (cardType == "14")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card14_Sigread_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card14_Sigread_Ps_Area, _nDnow, CardStructs.Card14_Sigread_Ps_Area.Count());
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card14_Sigread_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card14_Sigread_Ps_Area, cardNodes, CardStructs.Card14_Sigread_Ps_Area.Count());
                 }
-                else if ((bgkh == "26") || (bgkh == "27") || (bgkh == "2B") || (bgkh == "2C") || (bgkh == "2D"))
-                {
-                }
-                else if (bgkh == "2E")
-                {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.Card2E_Changemeter_Ps_Area.Count()];
-                    Array.Copy(CardStructs.Card2E_Changemeter_Ps_Area, _nDnow, CardStructs.Card2E_Changemeter_Ps_Area.Count());
-                }
-                else if (bgkh == "2F")
+                else if ((cardType == "26") || (cardType == "27") || (cardType == "2B") || (cardType == "2C") || (cardType == "2D"))
                 {
                 }
-                else if (bgkh == "42")
+                else if (cardType == "2E")
+                {
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.Card2E_Changemeter_Ps_Area.Count()];
+                    Array.Copy(CardStructs.Card2E_Changemeter_Ps_Area, cardNodes, CardStructs.Card2E_Changemeter_Ps_Area.Count());
+                }
+                else if (cardType == "2F")
                 {
                 }
-                else if (bgkh == "44")
+                else if (cardType == "42")
                 {
                 }
-                else if (bgkh == "48")
+                else if (cardType == "44")
                 {
                 }
-                else if (bgkh == "49")
+                else if (cardType == "48")
                 {
                 }
-                else if (bgkh == "FE")
+                else if (cardType == "49")
                 {
                 }
-                else if (bgkh == "FD")
+                else if (cardType == "FE")
                 {
-                    _nDnow = new CardStructs.Nodedetail[CardStructs.CardFD_ECDSA_Ps_Area.Count()];
-                    Array.Copy(CardStructs.CardFD_ECDSA_Ps_Area, _nDnow, CardStructs.CardFD_ECDSA_Ps_Area.Count());
+                }
+                else if (cardType == "FD")
+                {
+                    cardNodes = new CardStructs.Nodedetail[CardStructs.CardFD_ECDSA_Ps_Area.Count()];
+                    Array.Copy(CardStructs.CardFD_ECDSA_Ps_Area, cardNodes, CardStructs.CardFD_ECDSA_Ps_Area.Count());
                 }
                 else
                 {
                     nRet = errcode.errCardType; //无此类卡
                     return nRet;
                 }
-                if (_nDnow == null)
+                if (cardNodes == null)
                 {
                     nRet = errcode.errCardType; //无此类卡结构
                     return nRet;
@@ -678,14 +678,14 @@ namespace WebSocketServerforCPU
                         Console.WriteLine("{0}:{1}", name, valuetmp);
                         if (valuetmp.Trim().Length > 0)
                         {
-                            for (int ya = 0; ya < _nDnow.Length; ya++)
+                            for (int ya = 0; ya < cardNodes.Length; ya++)
 
                             {
 
-                                if (_nDnow[ya].ndNo == name)
+                                if (cardNodes[ya].ndNo == name)
                                 {
-                                    _nDnow[ya].ndValue = valuetmp;
-                                    _nDnow[ya].ndValueupflag = 1;    //为修改，表头修改约定
+                                    cardNodes[ya].ndValue = valuetmp;
+                                    cardNodes[ya].ndValueupflag = 1;    //为修改，表头修改约定
 
                                 }
 
@@ -713,9 +713,9 @@ namespace WebSocketServerforCPU
                 }
 
                 byte[] m_sendDatb;
-                string str3;
-                int lennnen = CardStructs.Files_processing(_nDnow, out m_sendDatb, out str3);
-                if (lennnen != 0)
+                string str_Meterno;
+                int processRet = CardStructs.Files_processing(cardNodes, out m_sendDatb, out str_Meterno);
+                if (processRet != 0)
                 {
                     nRet = errcode.err_input_data;
                     return nRet;
@@ -726,7 +726,7 @@ namespace WebSocketServerforCPU
 
                 System.Buffer.BlockCopy(m_sendDatb, 0, m_SendData, 0, 200);
 
-                if (bgkh == "08")
+                if (cardType == "08")
                 {
                     byte[] m_SendData0 = new byte[100];
 
@@ -776,29 +776,29 @@ namespace WebSocketServerforCPU
 
                         bool bNeedRead = true;
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
-                        UInt32 index_len = UInt32.Parse(str3);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
+                        UInt32 meterNo = UInt32.Parse(str_Meterno);
 
                         if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && PublicFun.g_nSA == 0) //非初始
                         {
-                            if (tmpdata[3] != bkngs)
+                            if (tmpdata[3] != cardTypeByte)
                             {
                                 nRet = errcode.errCardType;  //无此类卡
                                 return nRet;
                             }
 
-                            UInt32 iii_copy = BitConverter.ToUInt32(tmpdata, 53);
-                            if (index_len != iii_copy)
+                            UInt32 cardMeterNo = BitConverter.ToUInt32(tmpdata, 53);
+                            if (meterNo != cardMeterNo)
                             {
                                 nRet = errcode.errMeterNoMismatch;
                                 return nRet;
                             }
 
-                            string bskh = js["1028"].Value<string>();
-                            string sctm = PublicFun.hex_a(tmpdata, 6, 155);
+                            string userNo = js["1028"].Value<string>();
+                            string cardUserNo = PublicFun.hex_a(tmpdata, 6, 155);
 
-                            sctm = sctm.Substring(sctm.Length - bskh.Length, bskh.Length);
-                            if (sctm != bskh)
+                            cardUserNo = cardUserNo.Substring(cardUserNo.Length - userNo.Length, userNo.Length);
+                            if (cardUserNo != userNo)
                             {
                                 nRet = errcode.errCustomNoMismatch;
                                 return nRet;
@@ -900,7 +900,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if (bgkh == "00")
+                else if (cardType == "00")
                 {
                     byte[] encData = new byte[8];
                     byte[] plainData = new byte[] { 0x12, 0x34, 0x56, 0x78 };
@@ -961,9 +961,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -999,7 +999,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if ((bgkh == "02") || (bgkh == "05") || (bgkh == "0C") || (bgkh == "13") || (bgkh == "F9"))
+                else if ((cardType == "02") || (cardType == "05") || (cardType == "0C") || (cardType == "13") || (cardType == "F9"))
                 {
                     System.Buffer.BlockCopy(m_sendDatb, 200, m_SendData1, 0, 16);
 
@@ -1047,9 +1047,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -1085,7 +1085,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if ((bgkh == "0E") || (bgkh == "0A"))
+                else if ((cardType == "0E") || (cardType == "0A"))
                 {
                     System.Buffer.BlockCopy(m_sendDatb, 200, m_SendData1, 0, 68);
 
@@ -1133,9 +1133,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -1171,7 +1171,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if (bgkh == "10")
+                else if (cardType == "10")
                 {
                     System.Buffer.BlockCopy(m_sendDatb, 200, m_SendData1, 0, 700);
 
@@ -1219,9 +1219,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -1257,7 +1257,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if (bgkh == "14")
+                else if (cardType == "14")
                 {
                     try
                     {
@@ -1303,9 +1303,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -1329,7 +1329,7 @@ namespace WebSocketServerforCPU
                         PublicFun.closeD8();
                     }
                 }
-                else if (bgkh == "2E")
+                else if (cardType == "2E")
                 {
                     if (PublicFun.g_b256)
                     {
@@ -1395,9 +1395,9 @@ namespace WebSocketServerforCPU
                                 return nRet;
                             }
 
-                            byte bkngs = Convert.ToByte(bgkh, 16);
+                            byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                            if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                            if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                             {
                                 nRet = 1;
                                 return nRet;
@@ -1439,7 +1439,7 @@ namespace WebSocketServerforCPU
                         return nRet;
                     }
                 }
-                else if (bgkh == "FD")
+                else if (cardType == "FD")
                 {
                     System.Buffer.BlockCopy(m_sendDatb, 200, m_SendData1, 0, 520);
 
@@ -1487,9 +1487,9 @@ namespace WebSocketServerforCPU
                             return nRet;
                         }
 
-                        byte bkngs = Convert.ToByte(bgkh, 16);
+                        byte cardTypeByte = Convert.ToByte(cardType, 16);
 
-                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != bkngs))
+                        if (((tmpdata[0] != 0x00) || (tmpdata[1] != 0x00)) && (tmpdata[3] != cardTypeByte))
                         {
                             nRet = 1;
                             return nRet;
@@ -1561,8 +1561,8 @@ namespace WebSocketServerforCPU
                 if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
                 if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
                 if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, pRecvData, ref pRecvLen) != 0) return errcode.errSendCmd;
-                byte bkngs = pRecvData[3];
-                if (bkngs == 0xFA)
+                byte cardTypeByte = pRecvData[3];
+                if (cardTypeByte == 0xFA)
                 {
                     byte[] stffile0007 = new byte[256];
                     byte[] stffile0008 = new byte[512];
@@ -1571,30 +1571,30 @@ namespace WebSocketServerforCPU
                     {
                         return 1/*Unregistered*/;
                     }
-                    byte[] myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    Array.Copy(myfile0001, 0, stffile0007, 0, 256);
-                    myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    Array.Copy(myfile0001, 0, stffile0008, 0, 256);
+                    byte[] fileData = new byte[300];
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    Array.Copy(fileData, 0, stffile0007, 0, 256);
+                    fileData = new byte[300];
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    Array.Copy(fileData, 0, stffile0008, 0, 256);
                     byte[] tempdata3 = new byte[5];
                     Array.Copy(PublicFun.g_readCmd, tempdata3, 5);
                     byte[] tempLength = BitConverter.GetBytes(256);
                     tempdata3[2] = tempLength[1];
                     tempdata3[3] = tempLength[0];
-                    if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen)!= 0) return errcode.errSendCmd;
-                    Array.Copy(myfile0001, 0, stffile0008, 256, 256);
-                    myfile0001 = new byte[300];
-                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                    Array.Copy(myfile0001, 0, stffile000C, 0, 256);
+                    if (PublicFun.sendCmdD8(tempdata3, 5, fileData, ref pRecvLen)!= 0) return errcode.errSendCmd;
+                    Array.Copy(fileData, 0, stffile0008, 256, 256);
+                    fileData = new byte[300];
+                    if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                    Array.Copy(fileData, 0, stffile000C, 0, 256);
 
-                    string mstmF = "";
-                    string ffmd_data = "";
-                    int nRet = CardStructs.Decode_STSCPUCard_info(pRecvData, stffile0007, stffile0008, stffile000C, out ffmd_data, out mstmF);
-                    string TempMsg = mstmF + "@" + ffmd_data;
+                    string json_basicinfo = "";
+                    string json_STSCPUinfo = "";
+                    int nRet = CardStructs.Decode_STSCPUCard_info(pRecvData, stffile0007, stffile0008, stffile000C, out json_STSCPUinfo, out json_basicinfo);
+                    string TempMsg = json_basicinfo + "@" + json_STSCPUinfo;
                     outData = new byte[TempMsg.Length];
                     outData = System.Text.Encoding.Default.GetBytes(TempMsg);
 
@@ -1682,13 +1682,13 @@ namespace WebSocketServerforCPU
 
                         if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, pRecvData2, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                        double m_mifaretime = 1496.0 / 256;
-                        int m_nb = (int)Math.Ceiling(m_mifaretime);
+                        double m_blocks = 1496.0 / 256;
+                        int m_nb = (int)Math.Ceiling(m_blocks);
                         byte[] tmpdata_j = new byte[5];
 
                         Array.Copy(PublicFun.g_readCmd, tmpdata_j, 5);
 
-                        for (int i = 0; i < m_mifaretime; i++)
+                        for (int i = 0; i < m_blocks; i++)
                         {
                             tempLength = BitConverter.GetBytes(i * 256);
                             tmpdata_j[2] = tempLength[1];
@@ -1748,14 +1748,14 @@ namespace WebSocketServerforCPU
 
                         byte[] tmpLength = BitConverter.GetBytes(256);
 
-                        double m_mifaretime = 4096.0 / 256;
-                        int m_nb = (int)Math.Ceiling(m_mifaretime);
+                        double m_blocks = 4096.0 / 256;
+                        int m_nb = (int)Math.Ceiling(m_blocks);
 
                         byte[] tmpdata_j = new byte[5];
 
                         Array.Copy(PublicFun.g_readCmd, tmpdata_j, 5);
 
-                        for (int i = 0; i < m_mifaretime; i++)
+                        for (int i = 0; i < m_blocks; i++)
                         {
                             tmpLength = BitConverter.GetBytes(i * 256);
                             tmpdata_j[2] = tmpLength[1];
@@ -1777,12 +1777,12 @@ namespace WebSocketServerforCPU
                         {
                             if (PublicFun.sendCmdD8(PublicFun.g_selCmd0010, 7, pRecvData2, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                            m_mifaretime = 4 * 256 / 256;
-                            m_nb = (int)Math.Ceiling(m_mifaretime);
+                            m_blocks = 4 * 256 / 256;
+                            m_nb = (int)Math.Ceiling(m_blocks);
 
                             Array.Copy(PublicFun.g_readCmd, tmpdata_j, 5);
 
-                            for (int i = 0; i < m_mifaretime; i++)
+                            for (int i = 0; i < m_blocks; i++)
                             {
                                 tmpLength = BitConverter.GetBytes(i * 256);
                                 tmpdata_j[2] = tmpLength[1];
@@ -1909,27 +1909,27 @@ namespace WebSocketServerforCPU
                 if (PublicFun.sendCmdD8(PublicFun.g_selCmd3F01, 7, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 if (PublicFun.sendCmdD8(PublicFun.g_selCmd0001, 7, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
                 if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, stffile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                byte[] myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                byte[] fileData = new byte[300];
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
 
-                Array.Copy(myfile0001, 0, stffile0007, 0, 256);
-                myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                Array.Copy(myfile0001, 0, stffile0008, 0, 256);
+                Array.Copy(fileData, 0, stffile0007, 0, 256);
+                fileData = new byte[300];
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd0008, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                Array.Copy(fileData, 0, stffile0008, 0, 256);
                 byte[] tempdata3 = new byte[5];
                 Array.Copy(PublicFun.g_readCmd, tempdata3, 5);
                 byte[] tempLength = BitConverter.GetBytes(256);
                 tempdata3[2] = tempLength[1];
                 tempdata3[3] = tempLength[0];
-                if (PublicFun.sendCmdD8(tempdata3, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                Array.Copy(myfile0001, 0, stffile0008, 256, 256);
-                myfile0001 = new byte[300];
-                if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, myfile0001, ref pRecvLen) != 0) return errcode.errSendCmd;
-                Array.Copy(myfile0001, 0, stffile000C, 0, 256);
+                if (PublicFun.sendCmdD8(tempdata3, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                Array.Copy(fileData, 0, stffile0008, 256, 256);
+                fileData = new byte[300];
+                if (PublicFun.sendCmdD8(PublicFun.g_selCmd000C, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                if (PublicFun.sendCmdD8(PublicFun.g_readCmd, 5, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
+                Array.Copy(fileData, 0, stffile000C, 0, 256);
             }
             catch
             {
