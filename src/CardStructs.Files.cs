@@ -191,7 +191,7 @@ namespace WebSocketServerforCPU
                                             {
                                                 for (int k = 0; k < fileSize; k++)
                                                 {
-                                                    fileAlldata[++n] = (byte)(0);
+                                                    fileAlldata[++n] = 0;
                                                 }
                                             }
 
@@ -227,7 +227,7 @@ namespace WebSocketServerforCPU
                                         {
                                             for (int k = 0; k < fileSize; k++)
                                             {
-                                                fileAlldata[++n] = (byte)(0);
+                                                fileAlldata[++n] = 0;
                                             }
                                         }
                                     }
@@ -278,15 +278,15 @@ namespace WebSocketServerforCPU
                                         }
                                         else if( format == "FH")
                                         {
-                                            fileAlldata[++n] = (byte)(104);
+                                            fileAlldata[++n] = 104;
 
                                         } else if (format == "FHL")
                                         {
-                                            fileAlldata[++n] = (byte)(100);
+                                            fileAlldata[++n] = 100;
                                         }
                                         else if(format =="FED")
                                         {
-                                               fileAlldata[++n] = (byte)(22);
+                                               fileAlldata[++n] = 22;
                                         }
                                         else if (format =="SUM")
                                         {
@@ -342,12 +342,12 @@ namespace WebSocketServerforCPU
                                         }
                                         else if (format == "FH")
                                         {
-                                            fileAlldata[++n] = (byte)(104);
+                                            fileAlldata[++n] = 104;
 
                                         }
                                         else if (format == "FHL")
                                         {
-                                            fileAlldata[++n] = (byte)(100);
+                                            fileAlldata[++n] = 100;
                                         }
                                         else if (format == "SUM")
                                         {
@@ -382,7 +382,7 @@ namespace WebSocketServerforCPU
                                         }
                                         else if (format == "FED")
                                         {
-                                            fileAlldata[++n] = (byte)(22);
+                                            fileAlldata[++n] = 22;
                                         }
 
                                         else if (format.Contains("BIT"))
@@ -426,8 +426,8 @@ namespace WebSocketServerforCPU
                                                 {
                                                     re_key[k] = crhostoken[k + 4];
                                                 }
-                                                re_key[6] = (byte)0x34;
-                                                re_key[7] = (byte)0x12;
+                                                re_key[6] = 0x34;
+                                                re_key[7] = 0x12;
                                                 dcrf32.dc_tripledes(g_16bytekey, re_key, re_key, 1);
 
                                                 for (int k = 0; k < 8; k++)
@@ -442,8 +442,8 @@ namespace WebSocketServerforCPU
                                                 {
                                                     fileAlldata[++n] = crhostoken[j];
                                                 }
-                                                fileAlldata[++n] = (byte)0x34;
-                                                fileAlldata[++n] = (byte)0x12;
+                                                fileAlldata[++n] = 0x34;
+                                                fileAlldata[++n] = 0x12;
                                                 
                                                 
                                             }
@@ -461,8 +461,8 @@ namespace WebSocketServerforCPU
                                         // 报文1049联系持续token报文，特殊处理 平常都是FFFFFFFFFFFF
                                         if (nodedeals.ndNo == "1049")
                                         {
-                                            fileAlldata[++n] = (byte)0x34;
-                                            fileAlldata[++n] = (byte)0x12;
+                                            fileAlldata[++n] = 0x34;
+                                            fileAlldata[++n] = 0x12;
                                         }
                                     }
                                     break;

@@ -242,7 +242,7 @@ namespace WebSocketServerforCPU
 
             l_offset = 51;
             str_Value = file07[53].ToString("D2");
-            int HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value.ToString()), 60, file07.Length);
+            int HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value), 60, file07.Length);
             jsonWriter.WritePropertyName("1087:");
             jsonWriter.WriteValue(str_Value);
             fc = new byte[6];
@@ -369,9 +369,8 @@ namespace WebSocketServerforCPU
                 //表回写的费率参数与 0007 的同名，放在 "000C:" 之下
                 jsonWriter.WritePropertyName("000C:");
                 jsonWriter.WriteStartObject();
-                fc = new byte[1];
                 str_Value = file0C[65].ToString("D2");
-                HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value.ToString()), 72, file0C.Length);
+                HistoryIndexPtr = FitHistoryCount(int.Parse(str_Value), 72, file0C.Length);
                 jsonWriter.WritePropertyName("1087:");
                 jsonWriter.WriteValue(str_Value);
                 fc = new byte[6];

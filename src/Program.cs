@@ -205,8 +205,7 @@ namespace WebSocketServerforCPU
                                     {
                                         //修改返回json字符串
                                         string str_outJson = Encoding.Default.GetString(out_bytes);
-                                        string[] str_allresult = new string[8];
-                                        str_allresult = str_outJson.Split(new string[] { "@" }, StringSplitOptions.None);
+                                        string[] str_allresult = str_outJson.Split(new string[] { "@" }, StringSplitOptions.None);
                                         JObject jbt_rd = (JObject)JsonConvert.DeserializeObject(str_allresult[0]);
                                         jbt_rd.AddFirst(new JProperty("S002", str_OP + "(" + str_OPresult + " errcode is:" + rt.ToString() + ")") );
                                         jbt_rd.AddFirst(new JProperty("S001", "1"));

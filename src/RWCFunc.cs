@@ -141,7 +141,6 @@ namespace WebSocketServerforCPU
                     string meterno = tempmeterno.Substring(tempmeterno.Length - 1 - 8, 8);
                     tempmeterno = tempmeterno.PadLeft(14, '0');
                     string str0 = "{ \"1001\": \"2001\", \"1003\": \"FA\", \"1004\": \"" + strfmid +  "\",\"1027\": \"" + purchaserecord_sys + "\" }";
-                    outData = new byte[str0.Length];
                     outData = System.Text.Encoding.Default.GetBytes(str0);
                     if (meterType.Contains("MW"))
                     {
@@ -259,7 +258,7 @@ namespace WebSocketServerforCPU
                     string discount = js["1006"].Value<string>();
                     discount = discount.Replace(" ", ""); //去除字符串内的空格
                     string[] discount_done = discount.Split(',');
-                    string[] discount_tmp = (string[])discount_done.Where(s => !string.IsNullOrEmpty(s)).ToArray();
+                    string[] discount_tmp = discount_done.Where(s => !string.IsNullOrEmpty(s)).ToArray();
 
                     int r_length = discount_tmp.Length;
 
@@ -337,10 +336,9 @@ namespace WebSocketServerforCPU
                     discount = discount.Replace(" ", ""); //去除字符串内的空格
                     {
                         string str0 = "{ \"1001\": \"2001\", \"1003\": \"FA\", \"1004\": \"" + strfmidTmp + "\",\"1027\": \"" + js["1027"].Value<string>() + "\" }";
-                        outData = new byte[str0.Length];
                         outData = System.Text.Encoding.Default.GetBytes(str0);
                         string[] discount_done = discount.Split(',');
-                        string[] discount_tmp = (string[])discount_done.Where(s => !string.IsNullOrEmpty(s)).ToArray();
+                        string[] discount_tmp = discount_done.Where(s => !string.IsNullOrEmpty(s)).ToArray();
 
                         int r_length = discount_tmp.Length;
 
@@ -550,11 +548,10 @@ namespace WebSocketServerforCPU
 
             else//高级卡写卡
             {
-                jsobjB["1003"] = (JToken)js["1003"].Value<string>();
-                jsobjB["1016"] = (JToken)js["1016"].Value<string>();
-                jsobjB["1027"] = (JToken)js["1027"].Value<string>();
+                jsobjB["1003"] = js["1003"].Value<string>();
+                jsobjB["1016"] = js["1016"].Value<string>();
+                jsobjB["1027"] = js["1027"].Value<string>();
                 CardStructs.G_outstr_jsBackbasic = jsobjB.ToString();
-                outData = new byte[CardStructs.G_outstr_jsBackbasic.Length];
                 outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
                 string writeMode = js["S001"].Value<string>();
                 if (cardType == "08")
@@ -562,15 +559,14 @@ namespace WebSocketServerforCPU
                     cardNodes = new CardStructs.Nodedetail[CardStructs.Card08_User_Ps_Area.Count()];
                     Array.Copy(CardStructs.Card08_User_Ps_Area, cardNodes, CardStructs.Card08_User_Ps_Area.Count());
 
-                    jsobjB["1300"] = (JToken)js["1046"].Value<string>();
-                    jsobjB["1311"] = (JToken)js["1047"].Value<string>();
+                    jsobjB["1300"] = js["1046"].Value<string>();
+                    jsobjB["1311"] = js["1047"].Value<string>();
 
-                    jsobjB["1017"] = (JToken)js["1017"].Value<string>();
-                    jsobjB["1028"] = (JToken)js["1028"].Value<string>();
-                    jsobjB["1004"] = (JToken)js["1004"].Value<string>();
+                    jsobjB["1017"] = js["1017"].Value<string>();
+                    jsobjB["1028"] = js["1028"].Value<string>();
+                    jsobjB["1004"] = js["1004"].Value<string>();
 
                     CardStructs.G_outstr_jsBackbasic = jsobjB.ToString();
-                    outData = new byte[CardStructs.G_outstr_jsBackbasic.Length];
                     outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
 
                 }
@@ -1595,7 +1591,6 @@ namespace WebSocketServerforCPU
                     string json_STSCPUinfo = "";
                     int nRet = CardStructs.Decode_STSCPUCard_info(pRecvData, stffile0007, stffile0008, stffile000C, out json_STSCPUinfo, out json_basicinfo);
                     string TempMsg = json_basicinfo + "@" + json_STSCPUinfo;
-                    outData = new byte[TempMsg.Length];
                     outData = System.Text.Encoding.Default.GetBytes(TempMsg);
 
                     return 0;
@@ -1604,7 +1599,6 @@ namespace WebSocketServerforCPU
 
                 if ((pRecvData[0] == 0x00) && (pRecvData[1] == 0x00))/****Unregistered***/
                 {
-                    outData = new byte[CardStructs.G_outstr_jsBackbasic.Length];
                     outData = System.Text.Encoding.Default.GetBytes(CardStructs.G_outstr_jsBackbasic);
                     return errcode.errNewCard;
                 }
@@ -1627,11 +1621,11 @@ namespace WebSocketServerforCPU
                     {
                         return errcode.errBasicinfo001;
                     }
-                    jsonB["1003"] = (JToken)PublicFun.g_cardtypefromcard;
-                    jsonB["1016"] = (JToken)PublicFun.g_meterType.ToString("X2");
-                    jsonB["1017"] = (JToken)PublicFun.g_meternofromcard;
-                    jsonB["1027"] = (JToken)PublicFun.g_syscodefromcard;
-                    jsonB["1028"] = (JToken)PublicFun.g_usernofromcard;
+                    jsonB["1003"] = PublicFun.g_cardtypefromcard;
+                    jsonB["1016"] = PublicFun.g_meterType.ToString("X2");
+                    jsonB["1017"] = PublicFun.g_meternofromcard;
+                    jsonB["1027"] = PublicFun.g_syscodefromcard;
+                    jsonB["1028"] = PublicFun.g_usernofromcard;
 
 
                     if (PublicFun.g_cardtypefromcard == "08")
@@ -1701,7 +1695,6 @@ namespace WebSocketServerforCPU
                         {
                             CardStructs.G_outstr_jsBackbasic = jsonB.ToString();
                             jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd+ "@" + purchaserecord_s+ "@" + stfiles8;
-                            outData = new byte[jsonData.Length];
                             outData = System.Text.Encoding.Default.GetBytes(jsonData);
                             return errcode.errNoInsertMeter;
                         }
@@ -1712,7 +1705,6 @@ namespace WebSocketServerforCPU
                         }
 
                         jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd + "@" + purchaserecord_s + "@" + stfiles8 + "@" + cardSet;
-                        outData = new byte[jsonData.Length];
                         outData = System.Text.Encoding.Default.GetBytes(jsonData);
                         return 0;
                     }
@@ -1733,7 +1725,6 @@ namespace WebSocketServerforCPU
                         }
 
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
-                        outData = new byte[jsonData.Length];
                         outData = System.Text.Encoding.Default.GetBytes(jsonData);
                         return 0;
 
@@ -1768,7 +1759,6 @@ namespace WebSocketServerforCPU
                         {
                             CardStructs.G_outstr_jsBackbasic = jsonB.ToString();
                             jsonData = CardStructs.G_outstr_jsBackbasic+ "@" + strInfRd;
-                            outData = new byte[jsonData.Length];
                             outData = System.Text.Encoding.Default.GetBytes(jsonData);
                             return errcode.errNoInsertMeter;
                         }
@@ -1800,7 +1790,6 @@ namespace WebSocketServerforCPU
                             return errcode.errSingleReadCardReturnData;
                         }
                         jsonData = CardStructs.G_outstr_jsBackbasic + "@" + strInfRd + "@" + switchType;
-                        outData = new byte[jsonData.Length];
                         outData = System.Text.Encoding.Default.GetBytes(jsonData);
                         return 0;
                     }
@@ -1840,7 +1829,6 @@ namespace WebSocketServerforCPU
                             return errcode.errCardsettingdata;
                         }
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
-                        outData = new byte[jsonData.Length];
                         outData = System.Text.Encoding.Default.GetBytes(jsonData);
                         return 0;
                     }
@@ -1874,7 +1862,6 @@ namespace WebSocketServerforCPU
                         }
 
                         jsonData = jsonB.ToString() + "@" + strInfRd + "@" + stfiles8;
-                        outData = new byte[jsonData.Length];
                         outData = System.Text.Encoding.Default.GetBytes(jsonData);
                         return 0;
                     }
