@@ -1565,7 +1565,7 @@ namespace WebSocketServerforCPU
                     byte[] stffile000C = new byte[256];
                     if ((pRecvData[0] == 0x00) && (pRecvData[1] == 0x00))/****Unregistered***/
                     {
-                        return 1/*Unregistered*/;
+                        return errcode.errNewCard;
                     }
                     byte[] fileData = new byte[300];
                     if (PublicFun.sendCmdD8(PublicFun.g_selCmd0007, 7, fileData, ref pRecvLen) != 0) return errcode.errSendCmd;
