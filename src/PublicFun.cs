@@ -1473,20 +1473,20 @@ namespace WebSocketServerforCPU
 
         public static short write00D6(byte[] src, int offset, int dataLen)
         {
-            byte[] d06 = new byte[512];
-            System.Array.Copy(g_writeADF1_EKCmd, d06, 4);
+            byte[] cmd = new byte[512];
+            System.Array.Copy(g_writeADF1_EKCmd, cmd, 4);
 
             byte[] bOffset = BitConverter.GetBytes(offset);
-            d06[2] = bOffset[1];
-            d06[3] = bOffset[0];
-            d06[4] = (byte)dataLen;
+            cmd[2] = bOffset[1];
+            cmd[3] = bOffset[0];
+            cmd[4] = (byte)dataLen;
 
-            System.Buffer.BlockCopy(src, 5 + offset, d06, 5, dataLen);
+            System.Buffer.BlockCopy(src, 5 + offset, cmd, 5, dataLen);
 
-            byte[] yy = new byte[512];
-            uint yyl = 0;
+            byte[] outData = new byte[512];
+            uint outLen = 0;
 
-            return sendCmdD8(d06, (uint)(dataLen + 5), yy, ref yyl);
+            return sendCmdD8(cmd, (uint)(dataLen + 5), outData, ref outLen);
         }
 
         public static string getWorkDays(string swd)
@@ -1568,21 +1568,21 @@ namespace WebSocketServerforCPU
 
             if (fd_dtype == "ASCII")
             {
-                char j7 = '0';
-                char j8 = '0';
+                char ch1 = '0';
+                char ch2 = '0';
 
                 switch (fd_len)
                 {
                     case 1:
-                        j7 = (char)fd_value[0];
+                        ch1 = (char)fd_value[0];
 
-                        fd_txtvalue = j7.ToString();
+                        fd_txtvalue = ch1.ToString();
 
                         break;
                     case 2:
-                        j7 = (char)fd_value[0];
-                        j8 = (char)fd_value[1];
-                        fd_txtvalue = j7.ToString() + j8.ToString();
+                        ch1 = (char)fd_value[0];
+                        ch2 = (char)fd_value[1];
+                        fd_txtvalue = ch1.ToString() + ch2.ToString();
                         break;
                     case 3:
                         break;

@@ -111,14 +111,14 @@ namespace WebSocketServerforCPU
             public String ER_ENmeaning;
             public String ER_CNmeaning;
             public String ER_ENClasstype;
-            public String RT_CNClasstype;
+            public String ER_CNClasstype;
             public SError_type(String scode, string sENmeaning, string sCNmeaning, string sENClasstype, string sCNClasstype)
             {
                 ER_code = scode;
                 ER_ENmeaning = sENmeaning;
                 ER_CNmeaning = sCNmeaning;
                 ER_ENClasstype = sENClasstype;
-                RT_CNClasstype = sCNClasstype;
+                ER_CNClasstype = sCNClasstype;
             }
         }
 
