@@ -96,7 +96,7 @@ namespace WebSocketServerforCPU
         public static extern short hex_a([In] byte[] hex, [Out] byte[] a, short length);
 
         /// <summary>
-        /// Function: Data encryption/decryption via Triple -DES アalgorithm ,If execution succeeded, a null value is returned. In case of error, a negative value is returned.
+        /// Function: Data encryption/decryption via Triple-DES algorithm,If execution succeeded, a null value is returned. In case of error, a negative value is returned.
         /// </summary>
         /// <param name="key"></param>
         /// <param name="src"></param>

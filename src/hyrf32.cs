@@ -6,7 +6,7 @@ namespace WebSocketServerforCPU
     class hyrf32
     {
         /// <summary>
-        /// Function: Initializes the serial port and opens the communication port when c1 data card is communicating 5 through serial ports, in general, 
+        /// Function: Initializes the serial port and opens the communication port when c1 data card is communicating through serial ports, in general, 
         /// please do not call the hy_SetApdu function. This command shouldn’t be called in the same thread for several times.
         /// </summary>
         /// <param name="icdev"></param>
