@@ -198,8 +198,7 @@ namespace WebSocketServerforCPU
                                         jwrt.WriteValue(str_OP+"(" + str_OPresult + " errCode is: " + rt.ToString() + ")");
                                         jwrt.WriteEndObject();
                                         jwrt.Flush();
-                                        string json_rText = swrt.GetStringBuilder().ToString();
-                                        str_json = json_rText;
+                                        str_json = swrt.GetStringBuilder().ToString();
                                     }
                                     else
                                     {
@@ -247,8 +246,7 @@ namespace WebSocketServerforCPU
                                     }
                                     rjw.WriteEndObject();
                                     rjw.Flush();
-                                    string jsonText = rsw.GetStringBuilder().ToString();
-                                    str_json = jsonText;
+                                    str_json = rsw.GetStringBuilder().ToString();
                                     
                                     var  rbuffer = Encoding.UTF8.GetBytes(str_json);
                                     await webSocket.SendAsync(new ArraySegment<byte>(rbuffer), WebSocketMessageType.Text, true, CancellationToken.None);

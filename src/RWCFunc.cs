@@ -101,8 +101,7 @@ namespace WebSocketServerforCPU
             }
             outData1.WriteEndObject();
             outData1.Flush();
-            string jsonText = outputString.GetStringBuilder().ToString();
-            CardStructs.G_outstr_jsBackbasic = jsonText;
+            CardStructs.G_outstr_jsBackbasic = outputString.GetStringBuilder().ToString();
             JObject jsobjB = (JObject)JsonConvert.DeserializeObject(CardStructs.G_outstr_jsBackbasic);
             CardStructs.Nodedetail[] cardNodes = null;
             string tmP0 = PublicFun.byte_a(inData);
@@ -1541,8 +1540,7 @@ namespace WebSocketServerforCPU
             }
             outData1.WriteEndObject();
             outData1.Flush();
-            string jsonText = outputString.GetStringBuilder().ToString();
-            CardStructs.G_outstr_jsBackbasic = jsonText;
+            CardStructs.G_outstr_jsBackbasic = outputString.GetStringBuilder().ToString();
             JObject jsonB = (JObject)JsonConvert.DeserializeObject(CardStructs.G_outstr_jsBackbasic);
             outData = null;
             if (PublicFun.initD8("usb", 'A', 115200) != 0)
