@@ -88,6 +88,7 @@ namespace WebSocketServerforCPU
                 Console.WriteLine( ex.Message);
                 Logger.Info(GetDatetime() + ":WebSocket server Start failed, Reason description:" + ex.Message);
                 Thread.Sleep(3000);
+                return;
             }
              
             while (true)
