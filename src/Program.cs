@@ -151,6 +151,7 @@ namespace WebSocketServerforCPU
                             if (str_Optype != "2")
                             {
                                 Logger.Info(GetDatetime() + "Operation type is not CPU Card meter!");
+                                await webSocket.CloseAsync(WebSocketCloseStatus.InvalidPayloadData, "Operation type is not CPU Card meter!", CancellationToken.None);
                                 return;
                             }
                            

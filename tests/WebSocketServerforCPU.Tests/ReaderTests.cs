@@ -67,7 +67,7 @@ namespace WebSocketServerforCPU.Tests
         {
             server.BlankCard();
 
-            Assert.Null(server.Send("{\"S000\":\"1\",\"S001\":\"1\"}", 3));
+            Assert.Equal("", server.Send("{\"S000\":\"1\",\"S001\":\"1\"}", 3));
 
             Assert.Contains("Operation type is not CPU Card meter!", server.Log);
             Assert.NotNull(server.Send(Cards.Read));
