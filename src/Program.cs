@@ -325,6 +325,11 @@ namespace WebSocketServerforCPU
                 catch ( Exception ex)
                 {
                     Console.WriteLine("发生未知错误： " + ex.Message);
+                    Logger.Info(GetDatetime() + ":发生未知错误： " + ex.Message);
+                    if (webSocket.State == WebSocketState.Open)
+                    {
+                        await webSocket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes("E(" + ex.Message + ")")), WebSocketMessageType.Text, true, CancellationToken.None);
+                    }
                 }
             }
         }

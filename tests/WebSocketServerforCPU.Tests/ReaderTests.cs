@@ -82,7 +82,7 @@ namespace WebSocketServerforCPU.Tests
             using (var withoutHyLibrary = new Server(1, without: "hyrf32.dll.so"))
             {
                 withoutHyLibrary.BlankCard();
-                Assert.Null(withoutHyLibrary.Send(Cards.Read, 5));
+                Assert.StartsWith("E(Unable to load shared library 'hyrf32.dll'", withoutHyLibrary.Send(Cards.Read, 5));
             }
             using var server = new Server(1);
             ReaderTests.ReadAndRecycle(server);
