@@ -199,7 +199,7 @@ namespace WebSocketServerforCPU
 
                     if (!isValid)
                     {
-                        parsedDateTimeTmp = System.DateTime.ParseExact(m_timeB, dateFormat, CultureInfo.InvariantCulture);
+                        parsedDateTimeTmp = System.DateTime.Parse(m_timeB, CultureInfo.InvariantCulture);
                         m_timeB =  parsedDateTimeTmp.ToString(dateFormat);
                     }
 
