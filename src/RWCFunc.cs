@@ -341,7 +341,7 @@ namespace WebSocketServerforCPU
 
                         int r_length = discount_tmp.Length;
 
-                        if (r_length >= 10)//寄存器共16位，前6位ID，后10位数量
+                        if (r_length > 10)//寄存器共16位，前6位ID，后10位数量
                         {
                             nRet = errcode.err_token_toomuch;
                             return nRet;
